@@ -1,0 +1,361 @@
+using System;
+using System.Windows.Forms;
+using System.Collections.Generic;
+using App.Resources;
+using l;
+
+namespace ConfigStorage
+{
+	public partial class MainForm : Form
+	{
+		#region Event handlers
+
+		/// <summary>
+		/// Rebuilds the audio track list only when the player's track names differ from what is
+		/// already listed; otherwise it just resyncs the selection. The list keeps one entry fewer
+		/// than the player reports, so list index i maps to player track i + 1.
+		/// </summary>
+		private void LoadAudioTracks(object sender, EventArgs e)
+		{
+			if (ResourceDecryptor.TryUnlockPayload(168))
+			{
+				return;
+			}
+			if (!bmb(bqb(configFile), null))
+			{
+				return;
+			}
+			if (ra(ResourceDecryptor.akp(1184), null) == null)
+			{
+				return;
+			}
+
+			int audioMode = 0;
+			// A failed read leaves audioMode at 0, which skips every branch that depends on mode
+			// 1.
+			try
+			{
+				audioMode = (int)ra(ResourceDecryptor.akp(1188), null);
+			}
+			catch (Exception)
+			{
+			}
+			int trackCount = (int)ra(ResourceDecryptor.akp(1192), null);
+			// Zero or negative counts leave the current list untouched.
+			if (trackCount <= 0)
+			{
+				return;
+			}
+
+			bool changed = true;
+			// With 3 reported tracks and 2 listed entries, each listed entry is compared against
+			// player track index + 1; any mismatch forces a rebuild.
+			if (brd(brc(trackCounter)) > 0 && brd(brc(trackCounter)) == trackCount - 1)
+			{
+				changed = false;
+				for (int index = 0; index < trackCount; index++)
+				{
+					string track = (string)ra(ResourceDecryptor.akp(1196), new object[] { index });
+					string current = (brd(brc(trackCounter)) < trackCount - 1 || index <= 0)
+						? track
+						: btt(brc(trackCounter), index - 1).ToString();
+					if (bmn(brt(track), ResourceDecryptor.akp(1200)) && bmn(track, current))
+					{
+						changed = true;
+						break;
+					}
+				}
+			}
+
+			if (changed)
+			{
+				bru(brc(trackCounter));
+				// With two or fewer reported tracks only track 1 is listed, and an empty name is
+				// replaced by a fixed label so the list never holds a blank entry.
+				if (trackCount <= 2)
+				{
+					string single = (string)ra(ResourceDecryptor.akp(1236), new object[] { 1 });
+					bms(brc(trackCounter), bql(single) ? ResourceDecryptor.akp(1240) : single);
+				}
+				else
+				{
+					for (int index = 1; index < trackCount; index++)
+					{
+						string name = (string)ra(ResourceDecryptor.akp(1204), new object[] { index });
+						if (name == null)
+						{
+							name = string.Empty;
+						}
+						if (!bmn(brt(name), ResourceDecryptor.akp(1208)))
+						{
+							continue;
+						}
+						string[] separator = (string[])bmm(name, new char[] { '-' });
+						string language = ResourceDecryptor.akp(1212);
+						string replacement = string.Empty;
+						// Names without a '-' keep the default language text, so no lookup or
+						// replacement happens for them.
+						if (separator.Length > 1)
+						{
+							language = (string)bre(buk(buk(separator[1], ResourceDecryptor.akp(1216), string.Empty), ResourceDecryptor.akp(1220), string.Empty));
+						}
+						if (!bql(language) && bmn(language, ResourceDecryptor.akp(1224)))
+						{
+							replacement = (string)bul(channelService, language, ResourceDecryptor.akp(1228));
+							name = (string)buk(name, language, replacement);
+						}
+						bms(brc(trackCounter), bql(name) ? ResourceDecryptor.akp(1232) : name);
+					}
+				}
+
+				// A single entry is selected automatically, since there is nothing for the user to
+				// choose.
+				if (brd(brc(trackCounter)) == 1)
+				{
+					ti(trackCounter, 0);
+				}
+				if (brd(brc(trackCounter)) > 0 && audioMode == 1)
+				{
+					bsm(playButton, false);
+				}
+				int previousTrack = (int)ra(ResourceDecryptor.akp(1244), null);
+				if (audioMode == 1)
+				{
+					rd(true);
+				}
+				// Selection is stored one-based to match the player's track numbering.
+				SelectedAudioTrack = brs(trackCounter) + 1;
+				if (brd(brc(trackCounter)) == 1)
+				{
+					re();
+				}
+				// The track is reapplied only in mode 1 and only when the player's current track
+				// differs from the selection, which avoids a redundant switch.
+				if (previousTrack == brs(trackCounter) + 1 || audioMode != 1)
+				{
+					return;
+				}
+				re();
+			}
+			else
+			{
+				LanguagesLoaded = true;
+				if (brd(brc(trackCounter)) >= 2 && audioMode == 1)
+				{
+					rd(false);
+				}
+				int previousTrack = (int)ra(ResourceDecryptor.akp(1248), null);
+				SelectedAudioTrack = brs(trackCounter) + 1;
+				if (brd(brc(trackCounter)) == 1)
+				{
+					re();
+				}
+				if (previousTrack != brs(trackCounter) + 1 && audioMode == 1)
+				{
+					re();
+				}
+				if (brd(brc(trackCounter)) > 0 && audioMode == 1)
+				{
+					bsm(playButton, false);
+				}
+			}
+		}
+		private void OnAudioTrackSelected(object sender, EventArgs e)
+		{
+			SelectedAudioTrack = brs(trackCounter) + 1;
+			re();
+		}
+		private void OnDeinterlaceBlendClick(object sender, EventArgs e)
+		{
+			// The three deinterlace modes are mutually exclusive: turning one on clears the other
+			// two flags and their menu marks. Turning a mode off leaves the others off and sends
+			// nothing.
+			DeinterlaceBlend = !DeinterlaceBlend;
+			if (!DeinterlaceBlend)
+			{
+				return;
+			}
+			DeinterlaceX = false;
+			DeinterlaceDisable = false;
+			bml(blendMenuItem, bop());
+			bml(xMenuItem, boo());
+			bml(disableMenuItem, boo());
+			qz(ResourceDecryptor.akp(1252), null);
+		}
+		private void OnDeinterlaceXClick(object sender, EventArgs e)
+		{
+			DeinterlaceX = !DeinterlaceX;
+			if (!DeinterlaceX)
+			{
+				return;
+			}
+			DeinterlaceBlend = false;
+			DeinterlaceDisable = false;
+			bml(xMenuItem, bop());
+			bml(blendMenuItem, boo());
+			bml(disableMenuItem, boo());
+			qz(ResourceDecryptor.akp(1256), null);
+		}
+		private void OnDeinterlaceDisableClick(object sender, EventArgs e)
+		{
+			DeinterlaceDisable = !DeinterlaceDisable;
+			if (!DeinterlaceDisable)
+			{
+				return;
+			}
+			DeinterlaceBlend = false;
+			DeinterlaceX = false;
+			bml(disableMenuItem, bop());
+			bml(xMenuItem, boo());
+			bml(blendMenuItem, boo());
+			qz(ResourceDecryptor.akp(1260), null);
+		}
+		private void OnPauseClick(object sender, EventArgs e)
+		{
+			RefreshEpgTimes();
+		}
+		private void OnStopClick(object sender, EventArgs e)
+		{
+			ClearInfoFields();
+		}
+		private void OnPreviewClick(object sender, EventArgs e)
+		{
+		}
+		private void OnHelpClick(object sender, EventArgs e)
+		{
+		}
+		private void OnMuteToggled(object sender, EventArgs e)
+		{
+			// Flips the output box between two fixed values and inverts the toggle, so repeated
+			// clicks alternate between the two states.
+			if (bme(bqh(outputPathBox), ResourceDecryptor.akp(1264)))
+			{
+				bmd(outputPathBox, ResourceDecryptor.akp(1268));
+			}
+			else
+			{
+				bmd(outputPathBox, ResourceDecryptor.akp(1272));
+			}
+			bso(loopToggle, !brv(loopToggle));
+		}
+		private void OnFormClosing(object sender, FormClosingEventArgs e)
+		{
+			// Values are applied before the background processes are shut down, and the final call
+			// runs last.
+			ApplyInfoValues();
+			blz(StreamingProcess, configuration);
+			bpl(RecordingProcess);
+			ti(true, configuration);
+		}
+		private void OnChannelCellClick(object sender, DataGridViewCellEventArgs e)
+		{
+			if (!ResourceDecryptor.TryUnlockPayload(172))
+			{
+				return;
+			}
+			LanguagesLoaded = false;
+			if (!bpw(bpv(configuration)))
+			{
+				return;
+			}
+			string reference = (string)bpo(bpn(bpm(bouquetGrid)) as ChannelItem);
+			string name = (string)bpt(bpn(bpm(bouquetGrid)) as ChannelItem);
+			// A true key means the selected entry is a bouquet and the grid is refilled with its
+			// channels. A false key with a list means nothing to play, and a false key with no
+			// list falls through to resolving a stream.
+			KeyValuePair<bool, List<ChannelItem>> channels = ((LanguageCatalog)channelService).eh(reference);
+			if (channels.Key)
+			{
+				bma(bouquetGrid, channels.Value);
+				return;
+			}
+			if (channels.Value != null)
+			{
+				return;
+			}
+			KeyValuePair<bool, string> stream = ((LanguageCatalog)channelService).el(name, reference);
+			if (!stream.Key)
+			{
+				return;
+			}
+			BuildStreamStatus(stream.Value, false, name, reference);
+			RefreshEpgTimes();
+			bsm(playButton, true);
+		}
+		private void OnZoomChanged(object sender, EventArgs e)
+		{
+			// Channel selects which handler gets the row; -1 is passed when there is no row.
+			if (Channel != 0)
+			{
+				qh(-1);
+				return;
+			}
+			if (!bpw(bpv(configuration)))
+			{
+				qf(-1);
+			}
+		}
+		private void OnVolumeDownClick(object sender, EventArgs e)
+		{
+			qg(-1);
+		}
+		private void OnSubtitleCellClick(object sender, DataGridViewCellEventArgs e)
+		{
+			if (Channel != 0)
+			{
+				qh(brw(e));
+				return;
+			}
+			if (!bpw(bpv(configuration)))
+			{
+				qf(brw(e));
+			}
+		}
+		private void OnChannelCellDoubleClick(object sender, DataGridViewCellEventArgs e)
+		{
+			qg(brw(e));
+		}
+		private void OnChannelToolTipNeeded(object sender, DataGridViewCellToolTipTextNeededEventArgs e)
+		{
+			// Row index -1 is the header row, which gets no tooltip.
+			if (brw(e) != -1)
+			{
+				ChannelItem item = bpn(btq(bpd(bouquetGrid), brw(e))) as ChannelItem;
+				bmt(e, bmg(ResourceDecryptor.akp(1276), bpt(item)));
+			}
+		}
+		private void OnSubtitleToolTipNeeded(object sender, DataGridViewCellToolTipTextNeededEventArgs e)
+		{
+			if (brw(e) != -1)
+			{
+				ChannelItem item = bpn(btq(bpd(channelGrid), brw(e))) as ChannelItem;
+				bmt(e, bmg(ResourceDecryptor.akp(1280), bpt(item)));
+			}
+		}
+		private void OnRecordClick(object sender, EventArgs e)
+		{
+			// With no channel row selected, recording falls back to the selected entry's value.
+			if (bpm(channelGrid) != null)
+			{
+				TrackInfo track = new TrackInfo((string)bpo(bpn(bpm(channelGrid)) as ChannelItem));
+				brm(track);
+			}
+			else
+			{
+				KeyValuePair<string, string> entry = GetSelectedEntry();
+				TrackInfo track = new TrackInfo(entry.Value);
+				brm(track);
+			}
+		}
+		private void OnTitleParsed(object sender, EventArgs e)
+		{
+			// The title is the text before the first marker and the description is everything
+			// after the second marker. If a marker is missing, the index lookup gives -1.
+			string title = (string)ti(bqh(statusText), 0, bmi(bqh(statusText), ResourceDecryptor.akp(1284)));
+			string desc = (string)ti(bqh(statusText), bmi(bqh(statusText), ResourceDecryptor.akp(1288)) + 1, brx(bqh(statusText)) - (bmi(bqh(statusText), ResourceDecryptor.akp(1292)) + 1));
+			qz(title, new object[] { desc });
+		}
+
+		#endregion
+	}
+}
