@@ -226,6 +226,11 @@ namespace ConfigStorage
 			bjp(this);
 		}
 
+		// The constructor's hook, standing for the base-constructor call: nothing to do.
+		internal static void bjp(object instance)
+		{
+		}
+
 		[MethodImpl (MethodImplOptions.NoInlining)]
 		internal static object GetExecutingAssembly()
 		{

@@ -143,6 +143,325 @@ namespace ConfigStorage
             ((Control)target).ResumeLayout(value);
         }
 
+        private System.ComponentModel.IContainer resourceHandle;
+        private MenuStrip menuStrip;
+        private ToolStripMenuItem deinterlaceMenu;
+        private ToolStripMenuItem blendMenuItem;
+        private ToolStripMenuItem xMenuItem;
+        private ToolStripMenuItem disableMenuItem;
+        private ToolStripMenuItem boxMenu;
+        private ToolStripMenuItem wakeUpMenuItem;
+        private ToolStrip playerStrip;
+        private ToolStripButton pictureBox;
+        private ToolStripComboBox trackCounter;
+        private ToolStripTextBox statusText;
+        private ToolStripButton sendButton;
+        private ToolStripButton outputPathBox;
+        private ToolStripButton payPalButton;
+        private ToolStrip boxStrip;
+        private ToolStripComboBox channelKindBox;
+        private ToolStripButton zapButton;
+        private ToolStripButton boxRecordButton;
+        private ToolStripButton refreshButton;
+        private ToolStripButton clearButton;
+        private ToolStripButton recordButton;
+        private ToolStripButton playButton2;
+        private ToolStripButton standbyLabel;
+        private ToolStripButton wakeUpButton;
+        private SplitContainer loopToggle;
+        private DataGridView bouquetGrid;
+        private DataGridViewTextBoxColumn bouquetNameColumn;
+        private DataGridViewTextBoxColumn bouquetReferenceColumn;
+        private DataGridView channelGrid;
+        private DataGridViewTextBoxColumn channelNameColumn;
+        private DataGridViewTextBoxColumn channelReferenceColumn;
+        private TableLayoutPanel fieldsPanel;
+        private TextBox addressBox;
+        private TextBox usernameBox;
+        private TextBox passwordBox;
+        private TextBox streamUsernameBox;
+        private TextBox streamPasswordBox;
+        private Button connectButton;
+        private TextBox titleBox;
+        private TextBox timeBox;
+        private TextBox descriptionBox;
+        private Timer playButton;
+        private Timer blinkTimer;
+        private SaveFileDialog recordingName;
+
+        // The settings and the box client, the player's standard input (configFile) and output,
+        // and what is playing and recording.
+        private object configuration;
+        private object channelService;
+        private object configFile;
+        private System.IO.StreamReader playerOutput;
+        private l.ChannelItem StandbyChannel;
+        private int SelectedAudioTrack;
+        private bool LanguagesLoaded;
+        private bool PowerStateRestart;
+        private bool PowerStateReboot;
+        private bool PowerStateStandby;
+        private bool DeinterlaceBlend;
+        private bool DeinterlaceX;
+        private bool DeinterlaceDisable;
+        private System.Diagnostics.Process StreamingProcess;
+        private System.Diagnostics.Process RecordingProcess;
+
+        private void InitializeComponent()
+        {
+            this.resourceHandle = new System.ComponentModel.Container();
+            this.menuStrip = new MenuStrip();
+            this.deinterlaceMenu = new ToolStripMenuItem();
+            this.blendMenuItem = new ToolStripMenuItem();
+            this.xMenuItem = new ToolStripMenuItem();
+            this.disableMenuItem = new ToolStripMenuItem();
+            this.boxMenu = new ToolStripMenuItem();
+            this.wakeUpMenuItem = new ToolStripMenuItem();
+            this.playerStrip = new ToolStrip();
+            this.pictureBox = new ToolStripButton();
+            this.trackCounter = new ToolStripComboBox();
+            this.statusText = new ToolStripTextBox();
+            this.sendButton = new ToolStripButton();
+            this.outputPathBox = new ToolStripButton();
+            this.payPalButton = new ToolStripButton();
+            this.boxStrip = new ToolStrip();
+            this.channelKindBox = new ToolStripComboBox();
+            this.zapButton = new ToolStripButton();
+            this.boxRecordButton = new ToolStripButton();
+            this.refreshButton = new ToolStripButton();
+            this.clearButton = new ToolStripButton();
+            this.recordButton = new ToolStripButton();
+            this.playButton2 = new ToolStripButton();
+            this.standbyLabel = new ToolStripButton();
+            this.wakeUpButton = new ToolStripButton();
+            this.loopToggle = new SplitContainer();
+            this.bouquetGrid = new DataGridView();
+            this.bouquetNameColumn = new DataGridViewTextBoxColumn();
+            this.bouquetReferenceColumn = new DataGridViewTextBoxColumn();
+            this.channelGrid = new DataGridView();
+            this.channelNameColumn = new DataGridViewTextBoxColumn();
+            this.channelReferenceColumn = new DataGridViewTextBoxColumn();
+            this.fieldsPanel = new TableLayoutPanel();
+            this.addressBox = new TextBox();
+            this.usernameBox = new TextBox();
+            this.passwordBox = new TextBox();
+            this.streamUsernameBox = new TextBox();
+            this.streamPasswordBox = new TextBox();
+            this.connectButton = new Button();
+            this.titleBox = new TextBox();
+            this.timeBox = new TextBox();
+            this.descriptionBox = new TextBox();
+            this.playButton = new Timer(this.resourceHandle);
+            this.blinkTimer = new Timer(this.resourceHandle);
+            this.recordingName = new SaveFileDialog();
+            ((System.ComponentModel.ISupportInitialize)(this.bouquetGrid)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.channelGrid)).BeginInit();
+            this.menuStrip.SuspendLayout();
+            this.playerStrip.SuspendLayout();
+            this.boxStrip.SuspendLayout();
+            this.loopToggle.Panel1.SuspendLayout();
+            this.loopToggle.Panel2.SuspendLayout();
+            this.loopToggle.SuspendLayout();
+            this.fieldsPanel.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // menuStrip
+            // 
+            this.menuStrip.Items.AddRange(new ToolStripItem[] { this.deinterlaceMenu, this.boxMenu });
+            SetControlName(this.menuStrip, "menuStrip");
+            this.deinterlaceMenu.Text = "Deinterlace";
+            this.deinterlaceMenu.DropDownItems.AddRange(new ToolStripItem[] { this.blendMenuItem, this.xMenuItem, this.disableMenuItem });
+            this.blendMenuItem.Text = "Blend";
+            this.blendMenuItem.Click += new System.EventHandler(this.OnDeinterlaceBlendClick);
+            this.xMenuItem.Text = "X";
+            this.xMenuItem.Click += new System.EventHandler(this.OnDeinterlaceXClick);
+            this.disableMenuItem.Text = "Disable";
+            this.disableMenuItem.Click += new System.EventHandler(this.OnDeinterlaceDisableClick);
+            this.boxMenu.Text = "Box";
+            this.boxMenu.DropDownItems.AddRange(new ToolStripItem[] { this.wakeUpMenuItem });
+            this.wakeUpMenuItem.Text = "Wake up";
+            this.wakeUpMenuItem.Click += new System.EventHandler(this.HandleStandbyChanged);
+            // 
+            // playerStrip
+            // 
+            this.playerStrip.Items.AddRange(new ToolStripItem[] { this.pictureBox, this.trackCounter, this.statusText, this.sendButton, this.outputPathBox, this.payPalButton });
+            SetControlName(this.playerStrip, "playerStrip");
+            this.pictureBox.Text = App.Resources.ResourceDecryptor.akp(1304);
+            this.pictureBox.Click += new System.EventHandler(this.HandleRecordToggle);
+            this.trackCounter.DropDownStyle = ComboBoxStyle.DropDownList;
+            this.trackCounter.ToolTipText = "Audio track";
+            this.trackCounter.SelectedIndexChanged += new System.EventHandler(this.OnAudioTrackSelected);
+            this.statusText.Size = new Size(160, 25);
+            this.statusText.ToolTipText = "Player command";
+            this.sendButton.Text = "Send";
+            this.sendButton.Click += new System.EventHandler(this.OnTitleParsed);
+            this.outputPathBox.Text = App.Resources.ResourceDecryptor.akp(1264);
+            this.outputPathBox.Click += new System.EventHandler(this.OnMuteToggled);
+            this.payPalButton.DisplayStyle = ToolStripItemDisplayStyle.Image;
+            this.payPalButton.Image = (Image)GetPayPalImage();
+            this.payPalButton.ImageScaling = ToolStripItemImageScaling.None;
+            this.payPalButton.ToolTipText = "Buy";
+            this.payPalButton.Click += new System.EventHandler(this.LaunchPlayer);
+            // 
+            // boxStrip
+            // 
+            this.boxStrip.Items.AddRange(new ToolStripItem[] { this.channelKindBox, this.zapButton, this.boxRecordButton, this.refreshButton, this.clearButton, this.recordButton, this.playButton2, this.standbyLabel, this.wakeUpButton });
+            SetControlName(this.boxStrip, "boxStrip");
+            this.channelKindBox.DropDownStyle = ComboBoxStyle.DropDownList;
+            this.channelKindBox.Items.AddRange(new object[] { "TV", "Radio" });
+            this.channelKindBox.SelectedIndex = 0;
+            this.channelKindBox.SelectedIndexChanged += new System.EventHandler(this.OnZoomChanged);
+            this.zapButton.Text = "Zap";
+            this.zapButton.Click += new System.EventHandler(this.OnVolumeDownClick);
+            this.boxRecordButton.Text = "Record on box";
+            this.boxRecordButton.Click += new System.EventHandler(this.OnRecordClick);
+            this.refreshButton.Text = "Refresh";
+            this.refreshButton.Click += new System.EventHandler(this.OnPauseClick);
+            this.clearButton.Text = "Clear";
+            this.clearButton.Click += new System.EventHandler(this.OnStopClick);
+            this.recordButton.Text = "Restart GUI";
+            this.recordButton.Click += new System.EventHandler(this.HandleRestartClick);
+            this.playButton2.Text = "Reboot";
+            this.playButton2.Click += new System.EventHandler(this.HandleRebootClick);
+            this.standbyLabel.Text = "Standby";
+            this.standbyLabel.Click += new System.EventHandler(this.HandleStandbyClick);
+            this.wakeUpButton.Text = "Wake up";
+            this.wakeUpButton.Click += new System.EventHandler(this.HandleStandbyRequest);
+            // 
+            // loopToggle
+            // 
+            this.loopToggle.Dock = DockStyle.Fill;
+            SetControlName(this.loopToggle, "loopToggle");
+            this.loopToggle.Panel1.Controls.Add(this.channelGrid);
+            this.loopToggle.Panel1.Controls.Add(this.bouquetGrid);
+            this.loopToggle.Panel2.Controls.Add(this.fieldsPanel);
+            this.loopToggle.Size = new Size(960, 550);
+            this.loopToggle.SplitterDistance = 600;
+            // 
+            // bouquetGrid
+            // 
+            this.InitializeGrid(this.bouquetGrid, this.bouquetNameColumn, this.bouquetReferenceColumn);
+            this.bouquetGrid.Dock = DockStyle.Left;
+            SetControlName(this.bouquetGrid, "bouquetGrid");
+            this.bouquetGrid.Width = 300;
+            this.bouquetGrid.CellClick += new DataGridViewCellEventHandler(this.OnChannelCellClick);
+            this.bouquetGrid.CellDoubleClick += new DataGridViewCellEventHandler(this.OnChannelCellDoubleClick);
+            this.bouquetGrid.CellToolTipTextNeeded += new DataGridViewCellToolTipTextNeededEventHandler(this.OnChannelToolTipNeeded);
+            // 
+            // channelGrid
+            // 
+            this.InitializeGrid(this.channelGrid, this.channelNameColumn, this.channelReferenceColumn);
+            this.channelGrid.Dock = DockStyle.Fill;
+            SetControlName(this.channelGrid, "channelGrid");
+            this.channelGrid.CellClick += new DataGridViewCellEventHandler(this.OnSubtitleCellClick);
+            this.channelGrid.CellToolTipTextNeeded += new DataGridViewCellToolTipTextNeededEventHandler(this.OnSubtitleToolTipNeeded);
+            // 
+            // fieldsPanel
+            // 
+            this.fieldsPanel.ColumnCount = 2;
+            this.fieldsPanel.ColumnStyles.Add(new ColumnStyle(SizeType.AutoSize));
+            this.fieldsPanel.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F));
+            this.fieldsPanel.Dock = DockStyle.Fill;
+            SetControlName(this.fieldsPanel, "fieldsPanel");
+            this.AddField("Address", this.addressBox);
+            this.AddField("Username", this.usernameBox);
+            this.AddField("Password", this.passwordBox);
+            this.AddField("Stream username", this.streamUsernameBox);
+            this.AddField("Stream password", this.streamPasswordBox);
+            this.passwordBox.UseSystemPasswordChar = true;
+            this.streamPasswordBox.UseSystemPasswordChar = true;
+            this.connectButton.Text = "Connect";
+            this.connectButton.Click += new System.EventHandler(this.OnConnectClick);
+            this.fieldsPanel.Controls.Add(this.connectButton, 1, 5);
+            this.AddField("Title", this.titleBox);
+            this.AddField("Time", this.timeBox);
+            this.AddField("Description", this.descriptionBox);
+            this.titleBox.ReadOnly = true;
+            this.timeBox.ReadOnly = true;
+            this.descriptionBox.Multiline = true;
+            this.descriptionBox.ReadOnly = true;
+            this.descriptionBox.Height = 120;
+            // 
+            // playButton: polls the player's audio tracks while a stream starts.
+            // 
+            this.playButton.Interval = 1000;
+            AttachTimerTick(this.playButton, new System.EventHandler(this.LoadAudioTracks));
+            // 
+            // blinkTimer: gives the form back after a restart or reboot command.
+            // 
+            this.blinkTimer.Interval = 5000;
+            AttachTimerTick(this.blinkTimer, new System.EventHandler(this.OnBlinkTimerTick));
+            // 
+            // recordingName
+            // 
+            SetDefaultExt(this.recordingName, "ts");
+            SetFilter(this.recordingName, "Transport stream (*.ts)|*.ts|All files (*.*)|*.*");
+            SetTitle(this.recordingName, "Record to file");
+            // 
+            // MainForm
+            // 
+            SetAutoScaleDimensions(this, new SizeF(6F, 13F));
+            SetAutoScaleMode(this, AutoScaleMode.Font);
+            SetClientSize(this, new Size(960, 600));
+            ((Control.ControlCollection)GetControls(this)).Add(this.loopToggle);
+            ((Control.ControlCollection)GetControls(this)).Add(this.boxStrip);
+            ((Control.ControlCollection)GetControls(this)).Add(this.playerStrip);
+            ((Control.ControlCollection)GetControls(this)).Add(this.menuStrip);
+            this.MainMenuStrip = this.menuStrip;
+            SetControlName(this, "MainForm");
+            this.Text = "Dreambox Player";
+            AttachFormClosing(this, new FormClosingEventHandler(this.OnFormClosing));
+            AttachLoad(this, new System.EventHandler(this.OnMainFormLoad));
+            AttachShown(this, new System.EventHandler(this.OnMainFormShown));
+            EndComponentInit(this.bouquetGrid);
+            EndComponentInit(this.channelGrid);
+            ResumeLayoutOnControl(this.menuStrip, false);
+            PerformControlLayout(this.menuStrip);
+            ResumeLayoutOnControl(this.playerStrip, false);
+            PerformControlLayout(this.playerStrip);
+            ResumeLayoutOnControl(this.boxStrip, false);
+            PerformControlLayout(this.boxStrip);
+            ResumeLayoutOnControl(this.fieldsPanel, false);
+            ResumeLayoutOnControl(this.loopToggle.Panel1, false);
+            ResumeLayoutOnControl(this.loopToggle.Panel2, false);
+            ResumeLayoutOnControl(this.loopToggle, false);
+            ResumeControlLayout(this, false);
+            PerformControlLayout(this);
+        }
+
+        /// <summary>
+        /// A read-only list of ChannelItems: a Name column and a hidden Reference column.
+        /// </summary>
+        private void InitializeGrid(DataGridView grid, DataGridViewTextBoxColumn nameColumn, DataGridViewTextBoxColumn referenceColumn)
+        {
+            grid.AllowUserToAddRows = false;
+            grid.AllowUserToDeleteRows = false;
+            grid.AutoGenerateColumns = false;
+            grid.BackgroundColor = GetControlLightColor();
+            grid.Columns.AddRange(new DataGridViewColumn[] { nameColumn, referenceColumn });
+            grid.ReadOnly = true;
+            grid.RowHeadersVisible = false;
+            grid.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
+            nameColumn.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
+            nameColumn.DataPropertyName = "Name";
+            nameColumn.HeaderText = "Name";
+            referenceColumn.DataPropertyName = "Reference";
+            referenceColumn.HeaderText = "Reference";
+            SetBandVisible(referenceColumn, false);
+        }
+
+        private void AddField(string label, TextBox box)
+        {
+            int row = (this.fieldsPanel.Controls.Count + 1) / 2;
+            Label caption = new Label();
+            caption.AutoSize = true;
+            caption.Text = label;
+            box.Dock = DockStyle.Fill;
+            SetAnchor(caption, AnchorStyles.Left);
+            this.fieldsPanel.Controls.Add(caption, 0, row);
+            this.fieldsPanel.Controls.Add(box, 1, row);
+        }
+
         private delegate void VoidCallback();
     }
 }

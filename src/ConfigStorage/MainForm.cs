@@ -355,6 +355,31 @@ namespace ConfigStorage
 			string desc = (string)ti(bqh(statusText), bmi(bqh(statusText), ResourceDecryptor.akp(1288)) + 1, brx(bqh(statusText)) - (bmi(bqh(statusText), ResourceDecryptor.akp(1292)) + 1));
 			qz(title, new object[] { desc });
 		}
+		private void OnMainFormLoad(object sender, EventArgs e)
+		{
+			ShowSettings();
+		}
+		private void OnMainFormShown(object sender, EventArgs e)
+		{
+			LoadLists();
+		}
+		private void OnConnectClick(object sender, EventArgs e)
+		{
+			// Saving encrypts the logins in the object itself, so the settings are read back from
+			// the file; the read also sets the player path.
+			ApplyInfoValues();
+			ti(true, configuration);
+			DreamboxPlayer.Configuration loaded;
+			new ConfigStore().LoadConfiguration(out loaded);
+			configuration = loaded;
+			channelService = new LanguageCatalog(loaded, Channel);
+			LoadLists();
+		}
+		private void OnBlinkTimerTick(object sender, EventArgs e)
+		{
+			bsm(blinkTimer, false);
+			bst(this, true);
+		}
 
 		#endregion
 	}

@@ -1,6 +1,7 @@
 using System;
 using System.CodeDom.Compiler;
 using System.ComponentModel;
+using System.Numerics;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using App.Resources;
@@ -11,6 +12,139 @@ namespace Licensing
     {
         private partial class LargeInteger
         {
+            /// <summary>
+            /// The digits, least significant first; ayz of them are in use (at least one).
+            /// </summary>
+            internal uint[] aza;
+            internal uint ayz;
+
+            internal LargeInteger(uint[] digits)
+            {
+                aza = digits;
+                ayz = (uint)digits.Length;
+                while (ayz > 1u && aza[ayz - 1] == 0u)
+                {
+                    ayz--;
+                }
+            }
+
+            internal void azg()
+            {
+                Array.Clear(aza, 0, aza.Length);
+                ayz = 1u;
+            }
+
+            private BigInteger ToBigInteger()
+            {
+                byte[] bytes = new byte[ayz * 4 + 1];
+                Buffer.BlockCopy(aza, 0, bytes, 0, (int)ayz * 4);
+                return new BigInteger(bytes);
+            }
+
+            private static LargeInteger FromBigInteger(BigInteger value)
+            {
+                byte[] bytes = value.ToByteArray();
+                uint[] digits = new uint[(bytes.Length + 3) / 4];
+                Buffer.BlockCopy(bytes, 0, digits, 0, bytes.Length);
+                return new LargeInteger(digits);
+            }
+
+            public static implicit operator LargeInteger(uint value)
+            {
+                return new LargeInteger(new uint[] { value });
+            }
+
+            public static implicit operator LargeInteger(int value)
+            {
+                return (uint)value;
+            }
+
+            public static LargeInteger operator <<(LargeInteger value, int shift)
+            {
+                return FromBigInteger(value.ToBigInteger() << shift);
+            }
+
+            public static LargeInteger operator >>(LargeInteger value, int shift)
+            {
+                return FromBigInteger(value.ToBigInteger() >> shift);
+            }
+
+            public static LargeInteger operator %(LargeInteger value, LargeInteger divisor)
+            {
+                return FromBigInteger(value.ToBigInteger() % divisor.ToBigInteger());
+            }
+
+            public static uint operator %(LargeInteger value, uint divisor)
+            {
+                return (uint)(value.ToBigInteger() % divisor);
+            }
+
+            public static LargeInteger operator *(LargeInteger left, LargeInteger right)
+            {
+                uint[] product = new uint[left.ayz + right.ayz];
+                LargeIntegerMath.MultiplyAccumulate(left.aza, 0, (int)left.ayz, right.aza, 0, (int)right.ayz, product, 0, product.Length);
+                return new LargeInteger(product);
+            }
+
+            public static bool operator ==(LargeInteger value, uint number)
+            {
+                return value.ayz == 1u && value.aza[0] == number;
+            }
+
+            public static bool operator !=(LargeInteger value, uint number)
+            {
+                return !(value == number);
+            }
+
+            /// <summary>
+            /// The quotient and the remainder.
+            /// </summary>
+            internal static LargeInteger[] bad(object value, object divisor)
+            {
+                BigInteger remainder;
+                BigInteger quotient = BigInteger.DivRem(((LargeInteger)value).ToBigInteger(), ((LargeInteger)divisor).ToBigInteger(), out remainder);
+                return new LargeInteger[] { FromBigInteger(quotient), FromBigInteger(remainder) };
+            }
+
+            internal static LargeInteger bac(object value, uint number)
+            {
+                return FromBigInteger(((LargeInteger)value).ToBigInteger() + number);
+            }
+
+            internal static ModularResult azy(object value, object modulus)
+            {
+                return new ModularResult((LargeInteger)value % (LargeInteger)modulus);
+            }
+
+            internal sealed class ModularResult
+            {
+                internal LargeInteger Value;
+
+                internal ModularResult(LargeInteger value)
+                {
+                    Value = value;
+                }
+            }
+
+            internal sealed class ModulusContext
+            {
+                private LargeInteger modulus;
+
+                internal ModulusContext(LargeInteger modulus)
+                {
+                    this.modulus = modulus;
+                }
+
+                /// <summary>
+                /// (first - second) mod the modulus, in [0, modulus).
+                /// </summary>
+                internal LargeInteger azo(LargeInteger first, LargeInteger second)
+                {
+                    BigInteger m = modulus.ToBigInteger();
+                    return FromBigInteger(((first.ToBigInteger() - second.ToBigInteger()) % m + m) % m);
+                }
+            }
+
             internal sealed partial class LargeIntegerMath
             {
                 [MethodImpl(MethodImplOptions.NoInlining)]
@@ -177,6 +311,11 @@ namespace Licensing
                     drf(this);
                 }
 
+                // The constructor's hook, standing for the base-constructor call: nothing to do.
+                internal static void drf(object instance)
+                {
+                }
+
                 [MethodImpl(MethodImplOptions.NoInlining)]
                 internal static void ReleaseValue(object value)
                 {
@@ -272,6 +411,10 @@ namespace Licensing
         [GeneratedCode("wsdl", "2.0.50727.42")]
         internal delegate void NotifyEventHandler(object sender, NotifyEventArgs e);
 
+        internal class NotifyEventArgs : EventArgs
+        {
+        }
+
         internal struct ShortBuffer
         {
             [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 16)]
@@ -359,6 +502,11 @@ namespace Markers
             stripAfterObfuscation = true;
             bau(this);
         }
+
+        // The constructor's hook, standing for the base-constructor call: nothing to do.
+        internal static void bau(object instance)
+        {
+        }
     }
 }
 
@@ -372,6 +520,11 @@ namespace Attributes
         public MarkerAttribute()
         {
             bav(this);
+        }
+
+        // The constructor's hook, standing for the base-constructor call: nothing to do.
+        internal static void bav(object instance)
+        {
         }
     }
 }
@@ -391,6 +544,11 @@ namespace Formatting
         public FlagsFormatter()
         {
             bax((object)this);
+        }
+
+        // The constructor's hook, standing for the base-constructor call: nothing to do.
+        internal static void bax(object instance)
+        {
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

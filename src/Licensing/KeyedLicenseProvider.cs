@@ -1,5 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
+using System.IO;
+using System.Net.NetworkInformation;
+using System.Security.Cryptography;
 using System.Runtime.InteropServices;
 using System.Text;
 
@@ -148,5 +152,134 @@ namespace Licensing
         /// </summary>
         [DllImport("iphlpapi.dll", CharSet = CharSet.Ansi, EntryPoint = "GetAdaptersInfo")]
         internal static extern int GetAdaptersInfo([In, Out] IntPtr p0, [In, Out] ref long p1);
+
+        /// <summary>
+        /// The public half of the key that signs licences; its private half is not kept here.
+        /// </summary>
+        private const string PublicModulus = "F0588EB71A12C4406D5ED0C08E510A7750CEED644285E206F3074C0CE08E5253AC11A27037C62162CE302D9DD51A0E84F304D147D78F823B9A3323096E9F32D6256A706794BF44CA44687993ACD9738A2FEE5ACA7067BD206B3C2B2CA03C5EDCF6A1C54464380C6D7E9A96F2F78361CD776BC61DFCF7D5FB80A1AAA2F71D218F";
+        private const uint PublicExponent = 65537u;
+
+        /// <summary>
+        /// A licence for the type only where the key file beside its assembly (the type's full name
+        /// and ".lic") holds, in hex, an RSA signature of this machine's hardware id.
+        /// </summary>
+        public override License GetLicense(LicenseContext context, Type type, object instance, bool allowExceptions)
+        {
+            string hardwareId = Formatting.FlagsFormatter.FormatFlags(true, true, false, true, true, false);
+            string keyFile = Path.Combine(Path.GetDirectoryName(type.Assembly.Location), type.FullName + ".lic");
+            if (File.Exists(keyFile) && IsSigned(hardwareId, File.ReadAllText(keyFile).Trim()))
+            {
+                return new KeyedLicense(hardwareId);
+            }
+            if (allowExceptions)
+            {
+                throw new LicenseException(type, instance, "No valid licence key for this machine: " + hardwareId);
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Whether signature^e mod n is the SHA-256 digest of the hardware id.
+        /// </summary>
+        private static bool IsSigned(string hardwareId, string signatureHex)
+        {
+            LargeInteger modulus = ParseHex(PublicModulus);
+            LargeInteger digest = ParseHex(BitConverter.ToString(SHA256.Create().ComputeHash(Encoding.UTF8.GetBytes(hardwareId))).Replace("-", string.Empty));
+            LargeInteger power;
+            try
+            {
+                power = ParseHex(signatureHex) % modulus;
+            }
+            catch (FormatException)
+            {
+                return false;
+            }
+            LargeInteger result = 1u;
+            for (uint exponent = PublicExponent; exponent != 0u; exponent >>= 1)
+            {
+                if ((exponent & 1u) != 0u)
+                {
+                    result = result * power % modulus;
+                }
+                power = power * power % modulus;
+            }
+            return new LargeInteger.ModulusContext(modulus).azo(result, digest) == 0u;
+        }
+
+        private static LargeInteger ParseHex(string hex)
+        {
+            if (hex.Length == 0)
+            {
+                throw new FormatException();
+            }
+            LargeInteger value = 0u;
+            foreach (char digit in hex)
+            {
+                value = LargeInteger.bac(value << 4, (uint)Convert.ToInt32(digit.ToString(), 16));
+            }
+            return value;
+        }
+
+        /// <summary>
+        /// The machine's hardware id: a SHA-1 hash, in hex, of the machine facts that the flags
+        /// select (processors, machine name, user name, network adapters, system, system volume).
+        /// </summary>
+        internal static string aoo(bool processor, bool machine, bool user, bool adapters, bool system, bool volume)
+        {
+            StringBuilder facts = new StringBuilder();
+            if (processor)
+            {
+                facts.Append(Environment.ProcessorCount).Append(Environment.Is64BitOperatingSystem).Append('|');
+            }
+            if (machine)
+            {
+                facts.Append(Environment.MachineName).Append('|');
+            }
+            if (user)
+            {
+                facts.Append(Environment.UserName).Append('|');
+            }
+            if (adapters)
+            {
+                List<string> addresses = new List<string>();
+                foreach (NetworkInterface adapter in NetworkInterface.GetAllNetworkInterfaces())
+                {
+                    if (adapter.NetworkInterfaceType != NetworkInterfaceType.Loopback)
+                    {
+                        addresses.Add(adapter.GetPhysicalAddress().ToString());
+                    }
+                }
+                addresses.Sort(StringComparer.Ordinal);
+                facts.Append(string.Join(",", addresses.ToArray())).Append('|');
+            }
+            if (system)
+            {
+                facts.Append(Environment.OSVersion.VersionString).Append('|');
+            }
+            if (volume)
+            {
+                facts.Append(new DriveInfo(Path.GetPathRoot(typeof(object).Assembly.Location)).TotalSize).Append('|');
+            }
+            return BitConverter.ToString(SHA1.Create().ComputeHash(Encoding.UTF8.GetBytes(facts.ToString()))).Replace("-", string.Empty);
+        }
+
+        private sealed class KeyedLicense : License
+        {
+            private string key;
+
+            internal KeyedLicense(string key)
+            {
+                this.key = key;
+            }
+
+            public override string LicenseKey
+            {
+                get { return key; }
+            }
+
+            public override void Dispose()
+            {
+            }
+        }
     }
 }
