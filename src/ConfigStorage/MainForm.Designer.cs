@@ -291,7 +291,7 @@ namespace ConfigStorage
             this.trackCounter.DropDownStyle = ComboBoxStyle.DropDownList;
             this.trackCounter.ToolTipText = "Audio track";
             this.trackCounter.SelectedIndexChanged += new System.EventHandler(this.OnAudioTrackSelected);
-            this.statusText.Size = new Size(160, 25);
+            this.statusText.TextBox.MinimumSize = new Size(160, 0);
             this.statusText.ToolTipText = "Player command";
             this.sendButton.Text = "Send";
             this.sendButton.Click += new System.EventHandler(this.OnTitleParsed);
