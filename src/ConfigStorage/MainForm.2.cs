@@ -268,17 +268,19 @@ namespace ConfigStorage
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void qg(int row)
 		{
-			ChannelItem item = RowItem(bouquetGrid, row);
-			if (item != null)
-			{
-				((LanguageCatalog)channelService).Zap(item.Reference);
-			}
+			ZapRow(bouquetGrid, row);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void qf(int row)
 		{
-			ChannelItem item = RowItem(channelGrid, row);
+			ZapRow(channelGrid, row);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void ZapRow(object grid, int row)
+		{
+			ChannelItem item = RowItem(grid, row);
 			if (item != null)
 			{
 				((LanguageCatalog)channelService).Zap(item.Reference);
