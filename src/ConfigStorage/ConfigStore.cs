@@ -99,6 +99,11 @@ namespace ConfigStorage
 		public static string DecryptText(object cipherText, object password)
 		{
 			string result = string.Empty;
+			// An empty value, as on a first start with no settings saved, stands for an empty text.
+			if (string.IsNullOrEmpty((string)cipherText))
+			{
+				return result;
+			}
 			RijndaelManaged algorithm = new RijndaelManaged();
 			try
 			{
@@ -109,7 +114,7 @@ namespace ConfigStorage
 				SetKey(algorithm, DeriveKeyBytes(keyDerivation, GetKeySize(algorithm) / 8));
 				SetIV(algorithm, DeriveKeyBytes(keyDerivation, GetBlockSize(algorithm) / 8));
 				ICryptoTransform cryptoTransform = (ICryptoTransform)CreateDecryptor2(algorithm);
-				// A null or non-Base64 value throws here. A wrong password or wrong salt usually
+				// A non-Base64 value throws here. A wrong password or wrong salt usually
 				// throws while reading instead, with a padding error.
 				byte[] cipherBytes = (byte[])FromBase64String(cipherText);
 				MemoryStream memoryStream = new MemoryStream(cipherBytes);
@@ -166,8 +171,8 @@ namespace ConfigStorage
 			// The file location is fixed to the program folder, replacing the value the
 			// constructor set.
 			configPath = ConcatStrings(GetDirectoryName(text), ResourceDecryptor.akp(724));
-			// When no file exists, defaults are used, and decryption below then works on their
-			// values.
+			// When no file exists, defaults are used, and their empty logins decrypt to empty
+			// texts.
 			if (FileExists(ConcatStrings(configPath, ResourceDecryptor.akp(728))))
 			{
 				configuration = (DreamboxPlayer.Configuration)DeserializeConfiguration(ConcatStrings(configPath, ResourceDecryptor.akp(732)));
@@ -201,11 +206,12 @@ namespace ConfigStorage
 			// As on load, the file sits beside the program, not in the folder chosen in the
 			// constructor.
 			configPath = ConcatStrings(GetDirectoryName(text), ResourceDecryptor.akp(756));
+			// The logins are encrypted in a copy, so the caller's object keeps the plain logins.
+			configuration = (DreamboxPlayer.Configuration)CopyConfiguration(configuration);
 			try
 			{
-				// The passed configuration is changed in place, so after saving the caller's
-				// object holds Base64 ciphertext, not the plain logins. If one encryption throws,
-				// that field and the ones after it are written as they were.
+				// If one encryption throws, that field and the ones after it are written as they
+				// were.
 				SetUsername(configuration, EncryptValue(GetUsername(configuration), ResourceDecryptor.akp(760)));
 				SetPassword(configuration, EncryptValue(GetPassword(configuration), ResourceDecryptor.akp(764)));
 				SetStreamUsername(configuration, EncryptValue(GetStreamUsername(configuration), ResourceDecryptor.akp(768)));
@@ -433,6 +439,12 @@ namespace ConfigStorage
 		internal static object EncryptValue(object plainText, object password)
 		{
 			return EncryptText(plainText, password);
+		}
+
+		[MethodImpl (MethodImplOptions.NoInlining)]
+		internal static object CopyConfiguration(object configuration)
+		{
+			return ((DreamboxPlayer.Configuration)configuration).Copy();
 		}
 
 		[MethodImpl (MethodImplOptions.NoInlining)]

@@ -350,7 +350,13 @@ namespace ConfigStorage
 		private void OnTitleParsed(object sender, EventArgs e)
 		{
 			// The title is the text before the first marker and the description is everything
-			// after the second marker. If a marker is missing, the index lookup gives -1.
+			// after the second marker. Without the first marker the whole text is the command, sent
+			// with no argument.
+			if (bmi(bqh(statusText), ResourceDecryptor.akp(1284)) < 0)
+			{
+				qz((string)bqh(statusText), null);
+				return;
+			}
 			string title = (string)ti(bqh(statusText), 0, bmi(bqh(statusText), ResourceDecryptor.akp(1284)));
 			string desc = (string)ti(bqh(statusText), bmi(bqh(statusText), ResourceDecryptor.akp(1288)) + 1, brx(bqh(statusText)) - (bmi(bqh(statusText), ResourceDecryptor.akp(1292)) + 1));
 			qz(title, new object[] { desc });
@@ -365,8 +371,7 @@ namespace ConfigStorage
 		}
 		private void OnConnectClick(object sender, EventArgs e)
 		{
-			// Saving encrypts the logins in the object itself, so the settings are read back from
-			// the file; the read also sets the player path.
+			// The settings are read back from the file, which also sets the player path.
 			ApplyInfoValues();
 			ti(true, configuration);
 			DreamboxPlayer.Configuration loaded;

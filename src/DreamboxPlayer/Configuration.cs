@@ -31,6 +31,13 @@ namespace DreamboxPlayer
        [XmlIgnore]
        public string StreamUrl = string.Empty;
 
+       /// <summary>
+       /// A copy of these settings, which saving may change without changing them.
+       /// </summary>
+       public Configuration Copy() {
+           return (Configuration)MemberwiseClone();
+       }
+
        public static void Serialize(string path, Configuration items) {
            XmlSerializer serializer = new XmlSerializer( items.GetType() );
 

@@ -24,7 +24,11 @@ namespace DreamboxPlayer.Tests
         public void ConnectSavesTheLoginsEncryptedAndTheNextStartFillsTheFields()
         {
             string file = Beside("akp00724akp00728");
+            string player = Path.GetDirectoryName(typeof(MainForm).Assembly.Location) + "akp00752";
             File.Delete(file);
+            Configuration first;
+            new ConfigStore().LoadConfiguration(out first);
+            Assert.Equal(player, first.StreamVLCPath);
             MainForm form = Form(box);
             Get<TextBox>(form, "usernameBox").Text = "viewer";
             Get<TextBox>(form, "passwordBox").Text = "secret";
@@ -32,7 +36,7 @@ namespace DreamboxPlayer.Tests
             Call(form, "OnConnectClick", null, EventArgs.Empty);
             Configuration loaded = Get<Configuration>(form, "configuration");
             Assert.Equal("viewer", loaded.Username);
-            Assert.Equal(Path.GetDirectoryName(typeof(MainForm).Assembly.Location) + "akp00752", loaded.StreamVLCPath);
+            Assert.Equal(player, loaded.StreamVLCPath);
             Assert.Equal(2, Grid(form, "channelGrid").Rows.Count);
             string saved = File.ReadAllText(file);
             Assert.Contains("<Address>127.0.0.1:" + box.Port + "</Address>", saved);
@@ -46,6 +50,15 @@ namespace DreamboxPlayer.Tests
             Assert.Equal("viewer", Get<TextBox>(next, "usernameBox").Text);
             Assert.Equal("streamer", Get<TextBox>(next, "streamUsernameBox").Text);
             Close(next);
+
+            Configuration kept = box.Settings();
+            kept.Username = "viewer";
+            ConfigStore store = new ConfigStore();
+            store.SaveConfiguration(kept);
+            store.SaveConfiguration(kept);
+            Assert.Equal("viewer", kept.Username);
+            store.LoadConfiguration(out kept);
+            Assert.Equal("viewer", kept.Username);
             File.Delete(file);
         }
 

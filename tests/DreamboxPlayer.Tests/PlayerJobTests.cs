@@ -138,6 +138,9 @@ namespace DreamboxPlayer.Tests
             Get<ToolStripTextBox>(form, "statusText").Text = "volume" + ResourceDecryptor.akp(1284) + "256";
             Call(form, "OnTitleParsed", null, EventArgs.Empty);
             Assert.Contains(PlayerLog(), l => l.StartsWith("player: command volume "));
+            Get<ToolStripTextBox>(form, "statusText").Text = "pause";
+            Call(form, "OnTitleParsed", null, EventArgs.Empty);
+            Assert.Contains("player: command pause", PlayerLog());
             Close(form);
         }
 
