@@ -230,7 +230,7 @@ namespace DreamboxPlayer {
             try {
                 string xml;
                 xml = this.Serialize(encoding);
-                streamWriter = new System.IO.StreamWriter(fileName, false, System.Text.Encoding.UTF8);
+                streamWriter = new System.IO.StreamWriter(fileName, false, encoding);
                 streamWriter.WriteLine(xml);
                 streamWriter.Close();
             }

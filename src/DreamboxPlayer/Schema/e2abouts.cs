@@ -22,12 +22,12 @@ namespace DreamboxPlayer.Schema {
                 if ((this.itemsField != null)) {
                     if ((this.itemsField.Equals(value) != true)) {
                         this.itemsField = value;
-                        this.OnPropertyChanged("Subs");
+                        this.OnPropertyChanged("Items");
                     }
                 }
                 else {
                     this.itemsField = value;
-                    this.OnPropertyChanged("Subs");
+                    this.OnPropertyChanged("Items");
                 }
             }
         }
@@ -134,7 +134,7 @@ namespace DreamboxPlayer.Schema {
             System.IO.StreamWriter sw = null;
             try {
                 string xml = this.Serialize(encoding);
-                sw = new System.IO.StreamWriter(path, false, System.Text.Encoding.UTF8);
+                sw = new System.IO.StreamWriter(path, false, encoding);
                 sw.WriteLine(xml);
                 sw.Close();
             }

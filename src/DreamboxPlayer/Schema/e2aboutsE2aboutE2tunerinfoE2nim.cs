@@ -14,12 +14,12 @@ namespace DreamboxPlayer.Schema {
             set {
                 if ((this.nameField == null)) {
                     this.nameField = value;
-                    this.OnPropertyChanged("name");
+                    this.OnPropertyChanged("Name");
                 }
                 else {
                     if ((this.nameField.Equals(value) != true)) {
                         this.nameField = value;
-                        this.OnPropertyChanged("name");
+                        this.OnPropertyChanged("Name");
                     }
                 }
             }
@@ -32,12 +32,12 @@ namespace DreamboxPlayer.Schema {
             set {
                 if ((this.typeField == null)) {
                     this.typeField = value;
-                    this.OnPropertyChanged("type");
+                    this.OnPropertyChanged("NimType");
                 }
                 else {
                     if ((this.typeField.Equals(value) != true)) {
                         this.typeField = value;
-                        this.OnPropertyChanged("type");
+                        this.OnPropertyChanged("NimType");
                     }
                 }
             }
@@ -181,7 +181,7 @@ namespace DreamboxPlayer.Schema {
             System.IO.StreamWriter sw = null;
             try {
                 string text = this.Serialize(encoding);
-                sw = new System.IO.StreamWriter(fileName, false, System.Text.Encoding.UTF8);
+                sw = new System.IO.StreamWriter(fileName, false, encoding);
                 sw.WriteLine(text);
                 sw.Close();
             }

@@ -137,7 +137,7 @@ namespace DreamboxPlayer.Schema {
             System.IO.StreamWriter sw = null;
             try {
                 string xml = this.Serialize(encoding);
-                sw = new System.IO.StreamWriter(fileName, false, System.Text.Encoding.UTF8);
+                sw = new System.IO.StreamWriter(fileName, false, encoding);
                 sw.WriteLine(xml);
                 sw.Close();
             }
