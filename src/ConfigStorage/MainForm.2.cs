@@ -23,34 +23,34 @@ namespace ConfigStorage
 			{
 				return;
 			}
-			if (bme(bqh(pictureBox), ResourceDecryptor.akp(1296)))
+			if (TextEquals(GetItemText(pictureBox), ResourceDecryptor.akp(1296)))
 			{
-				DialogResult result = bry(recordingName);
+				DialogResult result = ShowFileDialog(recordingName);
 				// The session is built before the dialog result is checked, so one is constructed
 				// even when the dialog is cancelled. Its track number is the counter plus one,
 				// e.g. 3 becomes 4.
-				RecordingSession session = new RecordingSession((Configuration)configuration, (string)brz(recordingName), brs(trackCounter) + 1);
+				RecordingSession session = new RecordingSession((Configuration)configuration, GetFileName(recordingName), GetSelectedIndex(trackCounter) + 1);
 				// Any result other than OK stops the current recording process and resets the
 				// indicator.
 				if (result != DialogResult.OK)
 				{
-					bpl(RecordingProcess);
-					bmd(pictureBox, ResourceDecryptor.akp(1304));
-					bml(pictureBox, boo());
+					StopProcess(RecordingProcess);
+					SetItemText(pictureBox, ResourceDecryptor.akp(1304));
+					SetBackColor(pictureBox, OffColor());
 					return;
 				}
-				RecordingProcess = (Process)bqj(session);
-				bmd(pictureBox, ResourceDecryptor.akp(1300));
-				bml(pictureBox, bop());
+				RecordingProcess = StartRecording(session);
+				SetItemText(pictureBox, ResourceDecryptor.akp(1300));
+				SetBackColor(pictureBox, OnColor());
 			}
 			else
 			{
 				// This session is created and never kept. It uses an empty name and the selected
 				// audio track rather than the counter.
 				new RecordingSession((Configuration)configuration, string.Empty, SelectedAudioTrack);
-				bpl(RecordingProcess);
-				bmd(pictureBox, ResourceDecryptor.akp(1308));
-				bml(pictureBox, boo());
+				StopProcess(RecordingProcess);
+				SetItemText(pictureBox, ResourceDecryptor.akp(1308));
+				SetBackColor(pictureBox, OffColor());
 			}
 		}
 
@@ -62,18 +62,18 @@ namespace ConfigStorage
 			PowerStateRestart = !PowerStateRestart;
 			if (PowerStateRestart)
 			{
-				bml(recordButton, bop());
+				SetBackColor(recordButton, OnColor());
 			}
 			else
 			{
-				bml(recordButton, boo());
+				SetBackColor(recordButton, OffColor());
 			}
 			// Each click replaces channelService with a new instance built from the current
 			// channel.
 			channelService = new LanguageCatalog((Configuration)configuration, Channel);
-			ti(channelService, PowerAction.Restart);
-			bsm(blinkTimer, true);
-			bst(this, false);
+			SetPowerState(channelService, PowerAction.Restart);
+			SetTimerEnabled(blinkTimer, true);
+			SetFormEnabled(this, false);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -82,29 +82,29 @@ namespace ConfigStorage
 			PowerStateReboot = !PowerStateReboot;
 			if (PowerStateReboot)
 			{
-				bml(playButton2, bop());
+				SetBackColor(playButton2, OnColor());
 			}
 			else
 			{
-				bml(playButton2, boo());
+				SetBackColor(playButton2, OffColor());
 			}
 			channelService = new LanguageCatalog((Configuration)configuration, Channel);
-			ti(channelService, PowerAction.Reboot);
-			bsm(blinkTimer, true);
-			bst(this, false);
+			SetPowerState(channelService, PowerAction.Reboot);
+			SetTimerEnabled(blinkTimer, true);
+			SetFormEnabled(this, false);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void HandleStandbyClick(object sender, EventArgs e)
 		{
 			channelService = new LanguageCatalog((Configuration)configuration, Channel);
-			ti(channelService, PowerAction.Standby);
+			SetPowerState(channelService, PowerAction.Standby);
 			// The standby command is sent on every click, but the flag and indicator change only
 			// on the first.
 			if (!PowerStateStandby)
 			{
 				PowerStateStandby = true;
-				bml(standbyLabel, bop());
+				SetBackColor(standbyLabel, OnColor());
 			}
 		}
 
@@ -120,11 +120,11 @@ namespace ConfigStorage
 			// The wake-up command is sent before the preview. The flag is cleared only if standby
 			// was set.
 			channelService = new LanguageCatalog((Configuration)configuration, Channel);
-			ti(channelService, PowerAction.Wakeup);
+			SetPowerState(channelService, PowerAction.Wakeup);
 			ShowChannelPreview(StandbyChannel, true);
 			if (PowerStateStandby)
 			{
-				bml(standbyLabel, boo());
+				SetBackColor(standbyLabel, OffColor());
 				PowerStateStandby = false;
 			}
 		}
@@ -138,31 +138,31 @@ namespace ConfigStorage
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void LaunchPlayer(object sender, EventArgs e)
 		{
-			string arguments = (string)ti(ResourceDecryptor.akp(1312), BuildLaunchArguments());
+			string arguments = Concat(ResourceDecryptor.akp(1312), BuildLaunchArguments());
 			try
 			{
 				ProcessStartInfo startInfo = new ProcessStartInfo(ResourceDecryptor.akp(1316), arguments);
-				bsa(startInfo);
+				StartProcess(startInfo);
 			}
 			catch (Win32Exception ex)
 			{
 				// Only Win32 errors with this code are reported. Other Win32 errors end without a
 				// message.
-				if (bsb(ex) == -2147467259)
+				if (GetErrorCode(ex) == -2147467259)
 				{
-					brq(ex.Message);
+					ShowMessage(ex.Message);
 				}
 			}
 			catch (Exception ex2)
 			{
-				brq(ex2.Message);
+				ShowMessage(ex2.Message);
 			}
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public string BuildLaunchArguments()
 		{
-			return (string)ti(true, true, false, true, true, false);
+			return GetHardwareId(true, true, false, true, true, false);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -171,9 +171,9 @@ namespace ConfigStorage
 			// The handle is released only on explicit disposal. The base call always runs.
 			if (disposing && resourceHandle != null)
 			{
-				bpk(resourceHandle);
+				DisposeObject(resourceHandle);
 			}
-			bsu(this, disposing);
+			DisposeBase(this, disposing);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -191,14 +191,14 @@ namespace ConfigStorage
 		/// </summary>
 		private int Channel
 		{
-			get { return brs(channelKindBox); }
+			get { return GetSelectedIndex(channelKindBox); }
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void LoadLists()
 		{
-			bma(bouquetGrid, new LanguageCatalog((Configuration)configuration, 0).eh(string.Empty).Value);
-			bma(channelGrid, ((LanguageCatalog)channelService).eh(string.Empty).Value);
+			SetDataSource(bouquetGrid, new LanguageCatalog((Configuration)configuration, 0).eh(string.Empty).Value);
+			SetDataSource(channelGrid, ((LanguageCatalog)channelService).eh(string.Empty).Value);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -216,11 +216,11 @@ namespace ConfigStorage
 		private void ApplyInfoValues()
 		{
 			Configuration settings = (Configuration)configuration;
-			settings.Address = (string)GetControlText(addressBox);
-			settings.Username = (string)GetControlText(usernameBox);
-			settings.Password = (string)GetControlText(passwordBox);
-			settings.StreamUsername = (string)GetControlText(streamUsernameBox);
-			settings.StreamPassword = (string)GetControlText(streamPasswordBox);
+			settings.Address = GetControlText(addressBox);
+			settings.Username = GetControlText(usernameBox);
+			settings.Password = GetControlText(passwordBox);
+			settings.StreamUsername = GetControlText(streamUsernameBox);
+			settings.StreamPassword = GetControlText(streamPasswordBox);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -261,8 +261,8 @@ namespace ConfigStorage
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private ChannelItem RowItem(object grid, int row)
 		{
-			object gridRow = row < 0 ? bpm(grid) : btq(bpd(grid), row);
-			return gridRow == null ? null : bpn(gridRow) as ChannelItem;
+			object gridRow = row < 0 ? GetCurrentRow(grid) : GetRow(GetRows(grid), row);
+			return gridRow == null ? null : GetDataBoundItem(gridRow) as ChannelItem;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -297,14 +297,14 @@ namespace ConfigStorage
 			if (row < 0)
 			{
 				channelService = new LanguageCatalog((Configuration)configuration, Channel);
-				bma(channelGrid, ((LanguageCatalog)channelService).eh(string.Empty).Value);
+				SetDataSource(channelGrid, ((LanguageCatalog)channelService).eh(string.Empty).Value);
 				return;
 			}
 			ChannelItem item = RowItem(channelGrid, row);
 			KeyValuePair<bool, List<ChannelItem>> services = ((LanguageCatalog)channelService).eh(item.Reference);
 			if (services.Key)
 			{
-				bma(channelGrid, services.Value);
+				SetDataSource(channelGrid, services.Value);
 			}
 			else if (services.Value == null)
 			{
@@ -326,7 +326,7 @@ namespace ConfigStorage
 			if (stream.Key)
 			{
 				BuildStreamStatus(stream.Value, resume, channel.Name, channel.Reference);
-				bsm(playButton, true);
+				SetTimerEnabled(playButton, true);
 			}
 		}
 
@@ -337,20 +337,20 @@ namespace ConfigStorage
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void BuildStreamStatus(string url, bool resume, string name, string reference)
 		{
-			blz(StreamingProcess, configuration);
+			StopPlayer(StreamingProcess, configuration);
 			((Configuration)configuration).StreamUrl = url;
-			ProcessStartInfo startInfo = new ProcessStartInfo((string)bpv(configuration), "-I rc \"" + url + "\"");
+			ProcessStartInfo startInfo = new ProcessStartInfo(GetStreamVlcPath(configuration), "-I rc \"" + url + "\"");
 			startInfo.UseShellExecute = false;
 			startInfo.RedirectStandardInput = true;
 			startInfo.RedirectStandardOutput = true;
-			StreamingProcess = (Process)bsa(startInfo);
+			StreamingProcess = StartProcess(startInfo);
 			configFile = StreamingProcess.StandardInput;
 			playerOutput = StreamingProcess.StandardOutput;
 			StandbyChannel = new ChannelItem(name, reference);
 			Text = name;
 			if (!resume)
 			{
-				bru(brc(trackCounter));
+				ClearItems(GetComboItems(trackCounter));
 			}
 		}
 
@@ -398,7 +398,7 @@ namespace ConfigStorage
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void rd(bool on)
 		{
-			bml(trackCounter, on ? bop() : boo());
+			SetBackColor(trackCounter, on ? OnColor() : OffColor());
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -408,43 +408,43 @@ namespace ConfigStorage
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void bsu(object target, bool disposing)
+		private void DisposeBase(object target, bool disposing)
 		{
 			base.Dispose(disposing);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object bop()
+		internal static object OnColor()
 		{
 			return Color.LightGreen;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object boo()
+		internal static object OffColor()
 		{
 			return SystemColors.Control;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void bml(object target, object value)
+		internal static void SetBackColor(object target, object value)
 		{
 			((ToolStripItem)target).BackColor = (Color)value;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object bqh(object target)
+		internal static string GetItemText(object target)
 		{
 			return ((ToolStripItem)target).Text;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void bmd(object target, object value)
+		internal static void SetItemText(object target, object value)
 		{
 			((ToolStripItem)target).Text = (string)value;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object GetControlText(object target)
+		internal static string GetControlText(object target)
 		{
 			return ((Control)target).Text;
 		}
@@ -456,145 +456,139 @@ namespace ConfigStorage
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static bool bme(object first, object second)
+		internal static bool TextEquals(object first, object second)
 		{
 			return (string)first == (string)second;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static bool bmn(object first, object second)
+		internal static bool TextDiffers(object first, object second)
 		{
 			return (string)first != (string)second;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static bool bql(object value)
+		internal static bool IsNullOrEmpty(object value)
 		{
 			return string.IsNullOrEmpty((string)value);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object bmg(object first, object second)
+		internal static string Concat(object first, object second)
 		{
 			return (string)first + (string)second;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object ti(object text, object suffix)
-		{
-			return string.Concat((string)text, (string)suffix);
-		}
-
-		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object ti(object text, int start, int length)
+		internal static string Substring(object text, int start, int length)
 		{
 			return ((string)text).Substring(start, length);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static int bmi(object text, object value)
+		internal static int IndexOf(object text, object value)
 		{
 			return ((string)text).IndexOf((string)value);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static int brx(object text)
+		internal static int GetLength(object text)
 		{
 			return ((string)text).Length;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object bmm(object text, object separators)
+		internal static string[] Split(object text, object separators)
 		{
 			return ((string)text).Split((char[])separators);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object bre(object text)
+		internal static string Trim(object text)
 		{
 			return ((string)text).Trim();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object brt(object text)
+		internal static string ToLower(object text)
 		{
 			return ((string)text).ToLower();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object buk(object text, object oldValue, object newValue)
+		internal static string Replace(object text, object oldValue, object newValue)
 		{
 			return ((string)text).Replace((string)oldValue, (string)newValue);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static bool bmb(object first, object second)
+		internal static bool AreDifferent(object first, object second)
 		{
 			return first != second;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object bqb(object target)
+		internal static object GetBaseStream(object target)
 		{
 			return ((StreamWriter)target).BaseStream;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object brc(object target)
+		internal static object GetComboItems(object target)
 		{
 			return ((ToolStripComboBox)target).Items;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static int brd(object target)
+		internal static int GetItemCount(object target)
 		{
 			return ((ComboBox.ObjectCollection)target).Count;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object btt(object target, int index)
+		internal static object GetItem(object target, int index)
 		{
 			return ((ComboBox.ObjectCollection)target)[index];
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void bru(object target)
+		internal static void ClearItems(object target)
 		{
 			((ComboBox.ObjectCollection)target).Clear();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void bms(object target, object value)
+		internal static void AddItem(object target, object value)
 		{
 			((ComboBox.ObjectCollection)target).Add(value);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static int brs(object target)
+		internal static int GetSelectedIndex(object target)
 		{
 			return ((ToolStripComboBox)target).SelectedIndex;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void ti(object target, int index)
+		internal static void SetSelectedIndex(object target, int index)
 		{
 			((ToolStripComboBox)target).SelectedIndex = index;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void ti(object catalog, PowerAction action)
+		internal static void SetPowerState(object catalog, PowerAction action)
 		{
 			((LanguageCatalog)catalog).SetPowerState(action);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object bul(object catalog, object text, object language)
+		internal static string Translate(object catalog, object text, object language)
 		{
 			return ((LanguageCatalog)catalog).Translate((string)text, (string)language);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void ti(bool save, object configuration)
+		internal static void SaveSettings(bool save, object configuration)
 		{
 			if (save)
 			{
@@ -603,121 +597,121 @@ namespace ConfigStorage
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object ti(bool first, bool second, bool third, bool fourth, bool fifth, bool sixth)
+		internal static string GetHardwareId(bool first, bool second, bool third, bool fourth, bool fifth, bool sixth)
 		{
 			return Formatting.FlagsFormatter.FormatFlags(first, second, third, fourth, fifth, sixth);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void bsm(object target, bool value)
+		internal static void SetTimerEnabled(object target, bool value)
 		{
 			((Timer)target).Enabled = value;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void bst(object target, bool value)
+		internal static void SetFormEnabled(object target, bool value)
 		{
 			((Form)target).Enabled = value;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void bso(object target, bool value)
+		internal static void SetPanel1Collapsed(object target, bool value)
 		{
 			((SplitContainer)target).Panel1Collapsed = value;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static bool brv(object target)
+		internal static bool GetPanel1Collapsed(object target)
 		{
 			return ((SplitContainer)target).Panel1Collapsed;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object bpv(object configuration)
+		internal static string GetStreamVlcPath(object configuration)
 		{
 			return ((Configuration)configuration).StreamVLCPath;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static bool bpw(object path)
+		internal static bool FileExists(object path)
 		{
 			return File.Exists((string)path);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object bpm(object target)
+		internal static object GetCurrentRow(object target)
 		{
 			return ((DataGridView)target).CurrentRow;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object bpd(object target)
+		internal static object GetRows(object target)
 		{
 			return ((DataGridView)target).Rows;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object btq(object target, int index)
+		internal static object GetRow(object target, int index)
 		{
 			return ((DataGridViewRowCollection)target)[index];
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object bpn(object target)
+		internal static object GetDataBoundItem(object target)
 		{
 			return ((DataGridViewRow)target).DataBoundItem;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object bpo(object target)
+		internal static string GetReference(object target)
 		{
 			return ((ChannelItem)target).Reference;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object bpt(object target)
+		internal static string GetName(object target)
 		{
 			return ((ChannelItem)target).Name;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void bma(object target, object value)
+		internal static void SetDataSource(object target, object value)
 		{
 			((DataGridView)target).DataSource = value;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static int brw(object target)
+		internal static int GetRowIndex(object target)
 		{
 			return ((DataGridViewCellEventArgs)target).RowIndex;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void bmt(object target, object value)
+		internal static void SetToolTipText(object target, object value)
 		{
 			((DataGridViewCellToolTipTextNeededEventArgs)target).ToolTipText = (string)value;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static DialogResult bry(object target)
+		internal static DialogResult ShowFileDialog(object target)
 		{
 			return ((CommonDialog)target).ShowDialog();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object brz(object target)
+		internal static string GetFileName(object target)
 		{
 			return ((FileDialog)target).FileName;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object bqj(object target)
+		internal static Process StartRecording(object target)
 		{
 			return ((RecordingSession)target).Start();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void bpl(object process)
+		internal static void StopProcess(object process)
 		{
 			if (process != null && !((Process)process).HasExited)
 			{
@@ -727,32 +721,32 @@ namespace ConfigStorage
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void blz(object process, object configuration)
+		internal static void StopPlayer(object process, object configuration)
 		{
-			bpl(process);
+			StopProcess(process);
 			((Configuration)configuration).StreamUrl = string.Empty;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object bsa(object startInfo)
+		internal static Process StartProcess(object startInfo)
 		{
 			return Process.Start((ProcessStartInfo)startInfo);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static int bsb(object target)
+		internal static int GetErrorCode(object target)
 		{
 			return ((Win32Exception)target).ErrorCode;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void brq(object text)
+		internal static void ShowMessage(object text)
 		{
 			MessageBox.Show((string)text);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void bpk(object target)
+		internal static void DisposeObject(object target)
 		{
 			((IDisposable)target).Dispose();
 		}

@@ -21,7 +21,7 @@ namespace ConfigStorage
 			{
 				return;
 			}
-			if (!bmb(bqb(configFile), null))
+			if (!AreDifferent(GetBaseStream(configFile), null))
 			{
 				return;
 			}
@@ -50,16 +50,16 @@ namespace ConfigStorage
 			bool changed = true;
 			// With 3 reported tracks and 2 listed entries, each listed entry is compared against
 			// player track index + 1; any mismatch forces a rebuild.
-			if (brd(brc(trackCounter)) > 0 && brd(brc(trackCounter)) == trackCount - 1)
+			if (GetItemCount(GetComboItems(trackCounter)) > 0 && GetItemCount(GetComboItems(trackCounter)) == trackCount - 1)
 			{
 				changed = false;
 				for (int index = 0; index < trackCount; index++)
 				{
 					string track = (string)ra(ResourceDecryptor.akp(1196), new object[] { index });
-					string current = (brd(brc(trackCounter)) < trackCount - 1 || index <= 0)
+					string current = (GetItemCount(GetComboItems(trackCounter)) < trackCount - 1 || index <= 0)
 						? track
-						: btt(brc(trackCounter), index - 1).ToString();
-					if (bmn(brt(track), ResourceDecryptor.akp(1200)) && bmn(track, current))
+						: GetItem(GetComboItems(trackCounter), index - 1).ToString();
+					if (TextDiffers(ToLower(track), ResourceDecryptor.akp(1200)) && TextDiffers(track, current))
 					{
 						changed = true;
 						break;
@@ -69,13 +69,13 @@ namespace ConfigStorage
 
 			if (changed)
 			{
-				bru(brc(trackCounter));
+				ClearItems(GetComboItems(trackCounter));
 				// With two or fewer reported tracks only track 1 is listed, and an empty name is
 				// replaced by a fixed label so the list never holds a blank entry.
 				if (trackCount <= 2)
 				{
 					string single = (string)ra(ResourceDecryptor.akp(1236), new object[] { 1 });
-					bms(brc(trackCounter), bql(single) ? ResourceDecryptor.akp(1240) : single);
+					AddItem(GetComboItems(trackCounter), IsNullOrEmpty(single) ? ResourceDecryptor.akp(1240) : single);
 				}
 				else
 				{
@@ -86,37 +86,37 @@ namespace ConfigStorage
 						{
 							name = string.Empty;
 						}
-						if (!bmn(brt(name), ResourceDecryptor.akp(1208)))
+						if (!TextDiffers(ToLower(name), ResourceDecryptor.akp(1208)))
 						{
 							continue;
 						}
-						string[] separator = (string[])bmm(name, new char[] { '-' });
+						string[] separator = Split(name, new char[] { '-' });
 						string language = ResourceDecryptor.akp(1212);
 						string replacement = string.Empty;
 						// Names without a '-' keep the default language text, so no lookup or
 						// replacement happens for them.
 						if (separator.Length > 1)
 						{
-							language = (string)bre(buk(buk(separator[1], ResourceDecryptor.akp(1216), string.Empty), ResourceDecryptor.akp(1220), string.Empty));
+							language = Trim(Replace(Replace(separator[1], ResourceDecryptor.akp(1216), string.Empty), ResourceDecryptor.akp(1220), string.Empty));
 						}
-						if (!bql(language) && bmn(language, ResourceDecryptor.akp(1224)))
+						if (!IsNullOrEmpty(language) && TextDiffers(language, ResourceDecryptor.akp(1224)))
 						{
-							replacement = (string)bul(channelService, language, ResourceDecryptor.akp(1228));
-							name = (string)buk(name, language, replacement);
+							replacement = Translate(channelService, language, ResourceDecryptor.akp(1228));
+							name = Replace(name, language, replacement);
 						}
-						bms(brc(trackCounter), bql(name) ? ResourceDecryptor.akp(1232) : name);
+						AddItem(GetComboItems(trackCounter), IsNullOrEmpty(name) ? ResourceDecryptor.akp(1232) : name);
 					}
 				}
 
 				// A single entry is selected automatically, since there is nothing for the user to
 				// choose.
-				if (brd(brc(trackCounter)) == 1)
+				if (GetItemCount(GetComboItems(trackCounter)) == 1)
 				{
-					ti(trackCounter, 0);
+					SetSelectedIndex(trackCounter, 0);
 				}
-				if (brd(brc(trackCounter)) > 0 && audioMode == 1)
+				if (GetItemCount(GetComboItems(trackCounter)) > 0 && audioMode == 1)
 				{
-					bsm(playButton, false);
+					SetTimerEnabled(playButton, false);
 				}
 				int previousTrack = (int)ra(ResourceDecryptor.akp(1244), null);
 				if (audioMode == 1)
@@ -124,14 +124,14 @@ namespace ConfigStorage
 					rd(true);
 				}
 				// Selection is stored one-based to match the player's track numbering.
-				SelectedAudioTrack = brs(trackCounter) + 1;
-				if (brd(brc(trackCounter)) == 1)
+				SelectedAudioTrack = GetSelectedIndex(trackCounter) + 1;
+				if (GetItemCount(GetComboItems(trackCounter)) == 1)
 				{
 					re();
 				}
 				// The track is reapplied only in mode 1 and only when the player's current track
 				// differs from the selection, which avoids a redundant switch.
-				if (previousTrack == brs(trackCounter) + 1 || audioMode != 1)
+				if (previousTrack == GetSelectedIndex(trackCounter) + 1 || audioMode != 1)
 				{
 					return;
 				}
@@ -140,29 +140,29 @@ namespace ConfigStorage
 			else
 			{
 				LanguagesLoaded = true;
-				if (brd(brc(trackCounter)) >= 2 && audioMode == 1)
+				if (GetItemCount(GetComboItems(trackCounter)) >= 2 && audioMode == 1)
 				{
 					rd(false);
 				}
 				int previousTrack = (int)ra(ResourceDecryptor.akp(1248), null);
-				SelectedAudioTrack = brs(trackCounter) + 1;
-				if (brd(brc(trackCounter)) == 1)
+				SelectedAudioTrack = GetSelectedIndex(trackCounter) + 1;
+				if (GetItemCount(GetComboItems(trackCounter)) == 1)
 				{
 					re();
 				}
-				if (previousTrack != brs(trackCounter) + 1 && audioMode == 1)
+				if (previousTrack != GetSelectedIndex(trackCounter) + 1 && audioMode == 1)
 				{
 					re();
 				}
-				if (brd(brc(trackCounter)) > 0 && audioMode == 1)
+				if (GetItemCount(GetComboItems(trackCounter)) > 0 && audioMode == 1)
 				{
-					bsm(playButton, false);
+					SetTimerEnabled(playButton, false);
 				}
 			}
 		}
 		private void OnAudioTrackSelected(object sender, EventArgs e)
 		{
-			SelectedAudioTrack = brs(trackCounter) + 1;
+			SelectedAudioTrack = GetSelectedIndex(trackCounter) + 1;
 			re();
 		}
 		private void OnDeinterlaceBlendClick(object sender, EventArgs e)
@@ -177,9 +177,9 @@ namespace ConfigStorage
 			}
 			DeinterlaceX = false;
 			DeinterlaceDisable = false;
-			bml(blendMenuItem, bop());
-			bml(xMenuItem, boo());
-			bml(disableMenuItem, boo());
+			SetBackColor(blendMenuItem, OnColor());
+			SetBackColor(xMenuItem, OffColor());
+			SetBackColor(disableMenuItem, OffColor());
 			qz(ResourceDecryptor.akp(1252), null);
 		}
 		private void OnDeinterlaceXClick(object sender, EventArgs e)
@@ -191,9 +191,9 @@ namespace ConfigStorage
 			}
 			DeinterlaceBlend = false;
 			DeinterlaceDisable = false;
-			bml(xMenuItem, bop());
-			bml(blendMenuItem, boo());
-			bml(disableMenuItem, boo());
+			SetBackColor(xMenuItem, OnColor());
+			SetBackColor(blendMenuItem, OffColor());
+			SetBackColor(disableMenuItem, OffColor());
 			qz(ResourceDecryptor.akp(1256), null);
 		}
 		private void OnDeinterlaceDisableClick(object sender, EventArgs e)
@@ -205,9 +205,9 @@ namespace ConfigStorage
 			}
 			DeinterlaceBlend = false;
 			DeinterlaceX = false;
-			bml(disableMenuItem, bop());
-			bml(xMenuItem, boo());
-			bml(blendMenuItem, boo());
+			SetBackColor(disableMenuItem, OnColor());
+			SetBackColor(xMenuItem, OffColor());
+			SetBackColor(blendMenuItem, OffColor());
 			qz(ResourceDecryptor.akp(1260), null);
 		}
 		private void OnPauseClick(object sender, EventArgs e)
@@ -228,24 +228,24 @@ namespace ConfigStorage
 		{
 			// Flips the output box between two fixed values and inverts the toggle, so repeated
 			// clicks alternate between the two states.
-			if (bme(bqh(outputPathBox), ResourceDecryptor.akp(1264)))
+			if (TextEquals(GetItemText(outputPathBox), ResourceDecryptor.akp(1264)))
 			{
-				bmd(outputPathBox, ResourceDecryptor.akp(1268));
+				SetItemText(outputPathBox, ResourceDecryptor.akp(1268));
 			}
 			else
 			{
-				bmd(outputPathBox, ResourceDecryptor.akp(1272));
+				SetItemText(outputPathBox, ResourceDecryptor.akp(1272));
 			}
-			bso(loopToggle, !brv(loopToggle));
+			SetPanel1Collapsed(loopToggle, !GetPanel1Collapsed(loopToggle));
 		}
 		private void OnFormClosing(object sender, FormClosingEventArgs e)
 		{
 			// Values are applied before the background processes are shut down, and the final call
 			// runs last.
 			ApplyInfoValues();
-			blz(StreamingProcess, configuration);
-			bpl(RecordingProcess);
-			ti(true, configuration);
+			StopPlayer(StreamingProcess, configuration);
+			StopProcess(RecordingProcess);
+			SaveSettings(true, configuration);
 		}
 		private void OnChannelCellClick(object sender, DataGridViewCellEventArgs e)
 		{
@@ -254,19 +254,19 @@ namespace ConfigStorage
 				return;
 			}
 			LanguagesLoaded = false;
-			if (!bpw(bpv(configuration)))
+			if (!FileExists(GetStreamVlcPath(configuration)))
 			{
 				return;
 			}
-			string reference = (string)bpo(bpn(bpm(bouquetGrid)) as ChannelItem);
-			string name = (string)bpt(bpn(bpm(bouquetGrid)) as ChannelItem);
+			string reference = GetReference(GetDataBoundItem(GetCurrentRow(bouquetGrid)) as ChannelItem);
+			string name = GetName(GetDataBoundItem(GetCurrentRow(bouquetGrid)) as ChannelItem);
 			// A true key means the selected entry is a bouquet and the grid is refilled with its
 			// channels. A false key with a list means nothing to play, and a false key with no
 			// list falls through to resolving a stream.
 			KeyValuePair<bool, List<ChannelItem>> channels = ((LanguageCatalog)channelService).eh(reference);
 			if (channels.Key)
 			{
-				bma(bouquetGrid, channels.Value);
+				SetDataSource(bouquetGrid, channels.Value);
 				return;
 			}
 			if (channels.Value != null)
@@ -280,7 +280,7 @@ namespace ConfigStorage
 			}
 			BuildStreamStatus(stream.Value, false, name, reference);
 			RefreshEpgTimes();
-			bsm(playButton, true);
+			SetTimerEnabled(playButton, true);
 		}
 		private void OnZoomChanged(object sender, EventArgs e)
 		{
@@ -290,7 +290,7 @@ namespace ConfigStorage
 				qh(-1);
 				return;
 			}
-			if (!bpw(bpv(configuration)))
+			if (!FileExists(GetStreamVlcPath(configuration)))
 			{
 				qf(-1);
 			}
@@ -303,41 +303,41 @@ namespace ConfigStorage
 		{
 			if (Channel != 0)
 			{
-				qh(brw(e));
+				qh(GetRowIndex(e));
 				return;
 			}
-			if (!bpw(bpv(configuration)))
+			if (!FileExists(GetStreamVlcPath(configuration)))
 			{
-				qf(brw(e));
+				qf(GetRowIndex(e));
 			}
 		}
 		private void OnChannelCellDoubleClick(object sender, DataGridViewCellEventArgs e)
 		{
-			qg(brw(e));
+			qg(GetRowIndex(e));
 		}
 		private void OnChannelToolTipNeeded(object sender, DataGridViewCellToolTipTextNeededEventArgs e)
 		{
 			// Row index -1 is the header row, which gets no tooltip.
-			if (brw(e) != -1)
+			if (GetRowIndex(e) != -1)
 			{
-				ChannelItem item = bpn(btq(bpd(bouquetGrid), brw(e))) as ChannelItem;
-				bmt(e, bmg(ResourceDecryptor.akp(1276), bpt(item)));
+				ChannelItem item = GetDataBoundItem(GetRow(GetRows(bouquetGrid), GetRowIndex(e))) as ChannelItem;
+				SetToolTipText(e, Concat(ResourceDecryptor.akp(1276), GetName(item)));
 			}
 		}
 		private void OnSubtitleToolTipNeeded(object sender, DataGridViewCellToolTipTextNeededEventArgs e)
 		{
-			if (brw(e) != -1)
+			if (GetRowIndex(e) != -1)
 			{
-				ChannelItem item = bpn(btq(bpd(channelGrid), brw(e))) as ChannelItem;
-				bmt(e, bmg(ResourceDecryptor.akp(1280), bpt(item)));
+				ChannelItem item = GetDataBoundItem(GetRow(GetRows(channelGrid), GetRowIndex(e))) as ChannelItem;
+				SetToolTipText(e, Concat(ResourceDecryptor.akp(1280), GetName(item)));
 			}
 		}
 		private void OnRecordClick(object sender, EventArgs e)
 		{
 			// With no channel row selected, recording falls back to the selected entry's value.
-			if (bpm(channelGrid) != null)
+			if (GetCurrentRow(channelGrid) != null)
 			{
-				TrackInfo track = new TrackInfo((string)bpo(bpn(bpm(channelGrid)) as ChannelItem));
+				TrackInfo track = new TrackInfo(GetReference(GetDataBoundItem(GetCurrentRow(channelGrid)) as ChannelItem));
 				brm(track);
 			}
 			else
@@ -352,13 +352,13 @@ namespace ConfigStorage
 			// The title is the text before the first marker and the description is everything
 			// after the second marker. Without the first marker the whole text is the command, sent
 			// with no argument.
-			if (bmi(bqh(statusText), ResourceDecryptor.akp(1284)) < 0)
+			if (IndexOf(GetItemText(statusText), ResourceDecryptor.akp(1284)) < 0)
 			{
-				qz((string)bqh(statusText), null);
+				qz(GetItemText(statusText), null);
 				return;
 			}
-			string title = (string)ti(bqh(statusText), 0, bmi(bqh(statusText), ResourceDecryptor.akp(1284)));
-			string desc = (string)ti(bqh(statusText), bmi(bqh(statusText), ResourceDecryptor.akp(1288)) + 1, brx(bqh(statusText)) - (bmi(bqh(statusText), ResourceDecryptor.akp(1292)) + 1));
+			string title = Substring(GetItemText(statusText), 0, IndexOf(GetItemText(statusText), ResourceDecryptor.akp(1284)));
+			string desc = Substring(GetItemText(statusText), IndexOf(GetItemText(statusText), ResourceDecryptor.akp(1288)) + 1, GetLength(GetItemText(statusText)) - (IndexOf(GetItemText(statusText), ResourceDecryptor.akp(1292)) + 1));
 			qz(title, new object[] { desc });
 		}
 		private void OnMainFormLoad(object sender, EventArgs e)
@@ -373,7 +373,7 @@ namespace ConfigStorage
 		{
 			// The settings are read back from the file, which also sets the player path.
 			ApplyInfoValues();
-			ti(true, configuration);
+			SaveSettings(true, configuration);
 			DreamboxPlayer.Configuration loaded;
 			new ConfigStore().LoadConfiguration(out loaded);
 			configuration = loaded;
@@ -382,8 +382,8 @@ namespace ConfigStorage
 		}
 		private void OnBlinkTimerTick(object sender, EventArgs e)
 		{
-			bsm(blinkTimer, false);
-			bst(this, true);
+			SetTimerEnabled(blinkTimer, false);
+			SetFormEnabled(this, true);
 		}
 
 		#endregion

@@ -120,15 +120,15 @@ namespace DreamboxPlayer.Tests
             Call(form, "HandleRestartClick", null, EventArgs.Empty);
             Assert.False(form.Enabled);
             Assert.True(Get<Timer>(form, "blinkTimer").Enabled);
-            Assert.Equal(MainForm.bop(), Get<ToolStripButton>(form, "recordButton").BackColor);
+            Assert.Equal(MainForm.OnColor(), Get<ToolStripButton>(form, "recordButton").BackColor);
             Call(form, "OnBlinkTimerTick", null, EventArgs.Empty);
             Assert.True(form.Enabled);
             Assert.False(Get<Timer>(form, "blinkTimer").Enabled);
             Call(form, "HandleRebootClick", null, EventArgs.Empty);
             Call(form, "HandleStandbyClick", null, EventArgs.Empty);
-            Assert.Equal(MainForm.bop(), Get<ToolStripButton>(form, "standbyLabel").BackColor);
+            Assert.Equal(MainForm.OnColor(), Get<ToolStripButton>(form, "standbyLabel").BackColor);
             Call(form, "HandleStandbyRequest", null, EventArgs.Empty);
-            Assert.Equal(MainForm.boo(), Get<ToolStripButton>(form, "standbyLabel").BackColor);
+            Assert.Equal(MainForm.OffColor(), Get<ToolStripButton>(form, "standbyLabel").BackColor);
             Assert.Equal(new[] { "3", "2", "5", "4" }, box.Requests.Where(r => r.Contains("powerstate")).Select(r => r.Substring(r.Length - 1)));
             Close(form);
         }

@@ -78,7 +78,7 @@ namespace DreamboxPlayer.Tests
             Call(form, "LoadAudioTracks", null, EventArgs.Empty);
             Assert.Equal(new object[] { "Track 1 - French", "Track 2 - German" }, Tracks(form).Cast<object>());
             Assert.False(Get<Timer>(form, "playButton").Enabled);
-            Assert.Equal(MainForm.bop(), Get<ToolStripComboBox>(form, "trackCounter").BackColor);
+            Assert.Equal(MainForm.OnColor(), Get<ToolStripComboBox>(form, "trackCounter").BackColor);
             Assert.Contains("<SourceText>fra</SourceText>", File.ReadAllText(cache));
             Get<ToolStripComboBox>(form, "trackCounter").SelectedIndex = 1;
             Assert.Equal(2, Call(form, "ra", ResourceDecryptor.akp(1244), null));
@@ -123,8 +123,8 @@ namespace DreamboxPlayer.Tests
             Call(form, "OnDeinterlaceXClick", null, EventArgs.Empty);
             Assert.False(Get<bool>(form, "DeinterlaceBlend"));
             Assert.True(Get<bool>(form, "DeinterlaceX"));
-            Assert.Equal(MainForm.bop(), Get<ToolStripMenuItem>(form, "xMenuItem").BackColor);
-            Assert.Equal(MainForm.boo(), Get<ToolStripMenuItem>(form, "blendMenuItem").BackColor);
+            Assert.Equal(MainForm.OnColor(), Get<ToolStripMenuItem>(form, "xMenuItem").BackColor);
+            Assert.Equal(MainForm.OffColor(), Get<ToolStripMenuItem>(form, "blendMenuItem").BackColor);
             Call(form, "OnDeinterlaceXClick", null, EventArgs.Empty);
             Call(form, "OnDeinterlaceDisableClick", null, EventArgs.Empty);
             Assert.Equal(new[] { "player: deinterlace blend", "player: deinterlace x", "player: deinterlace disable" }, PlayerLog().Where(l => l.Contains("deinterlace")));
@@ -211,7 +211,7 @@ namespace DreamboxPlayer.Tests
             MainForm form = Playing(1);
             Assert.Equal(3, Call(form, "ra", ResourceDecryptor.akp(1192), null));
             Assert.Equal("Track 2 - deu", Call(form, "ra", ResourceDecryptor.akp(1196), new object[] { 2 }));
-            Call(form, "bpl", Get<Process>(form, "StreamingProcess"));
+            Call(form, "StopProcess", Get<Process>(form, "StreamingProcess"));
             Assert.Null(Call(form, "ra", ResourceDecryptor.akp(1192), null));
             Close(form);
         }

@@ -137,8 +137,8 @@ namespace DreamboxPlayer.Tests
 
         public static void Close(MainForm form)
         {
-            Call(form, "bpl", Get<Process>(form, "StreamingProcess"));
-            Call(form, "bpl", Get<Process>(form, "RecordingProcess"));
+            Call(form, "StopProcess", Get<Process>(form, "StreamingProcess"));
+            Call(form, "StopProcess", Get<Process>(form, "RecordingProcess"));
             form.Dispose();
         }
 
