@@ -197,8 +197,8 @@ namespace ConfigStorage
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void LoadLists()
 		{
-			SetDataSource(bouquetGrid, new LanguageCatalog((Configuration)configuration, 0).eh(string.Empty).Value);
-			SetDataSource(channelGrid, ((LanguageCatalog)channelService).eh(string.Empty).Value);
+			SetDataSource(bouquetGrid, new LanguageCatalog((Configuration)configuration, 0).GetServices(string.Empty).Value);
+			SetDataSource(channelGrid, ((LanguageCatalog)channelService).GetServices(string.Empty).Value);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -266,13 +266,13 @@ namespace ConfigStorage
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void qg(int row)
+		private void ZapBouquetRow(int row)
 		{
 			ZapRow(bouquetGrid, row);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void qf(int row)
+		private void ZapChannelRow(int row)
 		{
 			ZapRow(channelGrid, row);
 		}
@@ -292,16 +292,16 @@ namespace ConfigStorage
 		/// channel is zapped.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void qh(int row)
+		private void OpenRadioRow(int row)
 		{
 			if (row < 0)
 			{
 				channelService = new LanguageCatalog((Configuration)configuration, Channel);
-				SetDataSource(channelGrid, ((LanguageCatalog)channelService).eh(string.Empty).Value);
+				SetDataSource(channelGrid, ((LanguageCatalog)channelService).GetServices(string.Empty).Value);
 				return;
 			}
 			ChannelItem item = RowItem(channelGrid, row);
-			KeyValuePair<bool, List<ChannelItem>> services = ((LanguageCatalog)channelService).eh(item.Reference);
+			KeyValuePair<bool, List<ChannelItem>> services = ((LanguageCatalog)channelService).GetServices(item.Reference);
 			if (services.Key)
 			{
 				SetDataSource(channelGrid, services.Value);
@@ -322,7 +322,7 @@ namespace ConfigStorage
 			{
 				return;
 			}
-			KeyValuePair<bool, string> stream = ((LanguageCatalog)channelService).el(channel.Name, channel.Reference);
+			KeyValuePair<bool, string> stream = ((LanguageCatalog)channelService).GetStreamUrl(channel.Name, channel.Reference);
 			if (stream.Key)
 			{
 				BuildStreamStatus(stream.Value, resume, channel.Name, channel.Reference);
@@ -359,7 +359,7 @@ namespace ConfigStorage
 		/// when the player is gone, an int for a number, else the text.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private object ra(string command, object[] args)
+		private object AskPlayer(string command, object[] args)
 		{
 			try
 			{
@@ -381,28 +381,28 @@ namespace ConfigStorage
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void qz(string command, object[] args)
+		private void SendToPlayer(string command, object[] args)
 		{
-			ra(command, args);
+			AskPlayer(command, args);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void re()
+		private void ApplyAudioTrack()
 		{
-			qz(ResourceDecryptor.akp(1244), new object[] { SelectedAudioTrack });
+			SendToPlayer(ResourceDecryptor.akp(1244), new object[] { SelectedAudioTrack });
 		}
 
 		/// <summary>
 		/// Marks the track list as just rebuilt (on) or not.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void rd(bool on)
+		private void MarkTrackList(bool on)
 		{
 			SetBackColor(trackCounter, on ? OnColor() : OffColor());
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void brm(object track)
+		private void RecordOnBox(object track)
 		{
 			((LanguageCatalog)channelService).RecordNow((TrackInfo)track);
 		}

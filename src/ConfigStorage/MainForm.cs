@@ -25,7 +25,7 @@ namespace ConfigStorage
 			{
 				return;
 			}
-			if (ra(ResourceDecryptor.akp(1184), null) == null)
+			if (AskPlayer(ResourceDecryptor.akp(1184), null) == null)
 			{
 				return;
 			}
@@ -35,12 +35,12 @@ namespace ConfigStorage
 			// 1.
 			try
 			{
-				audioMode = (int)ra(ResourceDecryptor.akp(1188), null);
+				audioMode = (int)AskPlayer(ResourceDecryptor.akp(1188), null);
 			}
 			catch (Exception)
 			{
 			}
-			int trackCount = (int)ra(ResourceDecryptor.akp(1192), null);
+			int trackCount = (int)AskPlayer(ResourceDecryptor.akp(1192), null);
 			// Zero or negative counts leave the current list untouched.
 			if (trackCount <= 0)
 			{
@@ -55,7 +55,7 @@ namespace ConfigStorage
 				changed = false;
 				for (int index = 0; index < trackCount; index++)
 				{
-					string track = (string)ra(ResourceDecryptor.akp(1196), new object[] { index });
+					string track = (string)AskPlayer(ResourceDecryptor.akp(1196), new object[] { index });
 					string current = (GetItemCount(GetComboItems(trackCounter)) < trackCount - 1 || index <= 0)
 						? track
 						: GetItem(GetComboItems(trackCounter), index - 1).ToString();
@@ -74,14 +74,14 @@ namespace ConfigStorage
 				// replaced by a fixed label so the list never holds a blank entry.
 				if (trackCount <= 2)
 				{
-					string single = (string)ra(ResourceDecryptor.akp(1236), new object[] { 1 });
+					string single = (string)AskPlayer(ResourceDecryptor.akp(1236), new object[] { 1 });
 					AddItem(GetComboItems(trackCounter), IsNullOrEmpty(single) ? ResourceDecryptor.akp(1240) : single);
 				}
 				else
 				{
 					for (int index = 1; index < trackCount; index++)
 					{
-						string name = (string)ra(ResourceDecryptor.akp(1204), new object[] { index });
+						string name = (string)AskPlayer(ResourceDecryptor.akp(1204), new object[] { index });
 						if (name == null)
 						{
 							name = string.Empty;
@@ -118,16 +118,16 @@ namespace ConfigStorage
 				{
 					SetTimerEnabled(playButton, false);
 				}
-				int previousTrack = (int)ra(ResourceDecryptor.akp(1244), null);
+				int previousTrack = (int)AskPlayer(ResourceDecryptor.akp(1244), null);
 				if (audioMode == 1)
 				{
-					rd(true);
+					MarkTrackList(true);
 				}
 				// Selection is stored one-based to match the player's track numbering.
 				SelectedAudioTrack = GetSelectedIndex(trackCounter) + 1;
 				if (GetItemCount(GetComboItems(trackCounter)) == 1)
 				{
-					re();
+					ApplyAudioTrack();
 				}
 				// The track is reapplied only in mode 1 and only when the player's current track
 				// differs from the selection, which avoids a redundant switch.
@@ -135,24 +135,24 @@ namespace ConfigStorage
 				{
 					return;
 				}
-				re();
+				ApplyAudioTrack();
 			}
 			else
 			{
 				LanguagesLoaded = true;
 				if (GetItemCount(GetComboItems(trackCounter)) >= 2 && audioMode == 1)
 				{
-					rd(false);
+					MarkTrackList(false);
 				}
-				int previousTrack = (int)ra(ResourceDecryptor.akp(1248), null);
+				int previousTrack = (int)AskPlayer(ResourceDecryptor.akp(1248), null);
 				SelectedAudioTrack = GetSelectedIndex(trackCounter) + 1;
 				if (GetItemCount(GetComboItems(trackCounter)) == 1)
 				{
-					re();
+					ApplyAudioTrack();
 				}
 				if (previousTrack != GetSelectedIndex(trackCounter) + 1 && audioMode == 1)
 				{
-					re();
+					ApplyAudioTrack();
 				}
 				if (GetItemCount(GetComboItems(trackCounter)) > 0 && audioMode == 1)
 				{
@@ -163,7 +163,7 @@ namespace ConfigStorage
 		private void OnAudioTrackSelected(object sender, EventArgs e)
 		{
 			SelectedAudioTrack = GetSelectedIndex(trackCounter) + 1;
-			re();
+			ApplyAudioTrack();
 		}
 		private void OnDeinterlaceBlendClick(object sender, EventArgs e)
 		{
@@ -180,7 +180,7 @@ namespace ConfigStorage
 			SetBackColor(blendMenuItem, OnColor());
 			SetBackColor(xMenuItem, OffColor());
 			SetBackColor(disableMenuItem, OffColor());
-			qz(ResourceDecryptor.akp(1252), null);
+			SendToPlayer(ResourceDecryptor.akp(1252), null);
 		}
 		private void OnDeinterlaceXClick(object sender, EventArgs e)
 		{
@@ -194,7 +194,7 @@ namespace ConfigStorage
 			SetBackColor(xMenuItem, OnColor());
 			SetBackColor(blendMenuItem, OffColor());
 			SetBackColor(disableMenuItem, OffColor());
-			qz(ResourceDecryptor.akp(1256), null);
+			SendToPlayer(ResourceDecryptor.akp(1256), null);
 		}
 		private void OnDeinterlaceDisableClick(object sender, EventArgs e)
 		{
@@ -208,7 +208,7 @@ namespace ConfigStorage
 			SetBackColor(disableMenuItem, OnColor());
 			SetBackColor(xMenuItem, OffColor());
 			SetBackColor(blendMenuItem, OffColor());
-			qz(ResourceDecryptor.akp(1260), null);
+			SendToPlayer(ResourceDecryptor.akp(1260), null);
 		}
 		private void OnPauseClick(object sender, EventArgs e)
 		{
@@ -263,7 +263,7 @@ namespace ConfigStorage
 			// A true key means the selected entry is a bouquet and the grid is refilled with its
 			// channels. A false key with a list means nothing to play, and a false key with no
 			// list falls through to resolving a stream.
-			KeyValuePair<bool, List<ChannelItem>> channels = ((LanguageCatalog)channelService).eh(reference);
+			KeyValuePair<bool, List<ChannelItem>> channels = ((LanguageCatalog)channelService).GetServices(reference);
 			if (channels.Key)
 			{
 				SetDataSource(bouquetGrid, channels.Value);
@@ -273,7 +273,7 @@ namespace ConfigStorage
 			{
 				return;
 			}
-			KeyValuePair<bool, string> stream = ((LanguageCatalog)channelService).el(name, reference);
+			KeyValuePair<bool, string> stream = ((LanguageCatalog)channelService).GetStreamUrl(name, reference);
 			if (!stream.Key)
 			{
 				return;
@@ -287,33 +287,33 @@ namespace ConfigStorage
 			// Channel selects which handler gets the row; -1 is passed when there is no row.
 			if (Channel != 0)
 			{
-				qh(-1);
+				OpenRadioRow(-1);
 				return;
 			}
 			if (!FileExists(GetStreamVlcPath(configuration)))
 			{
-				qf(-1);
+				ZapChannelRow(-1);
 			}
 		}
 		private void OnVolumeDownClick(object sender, EventArgs e)
 		{
-			qg(-1);
+			ZapBouquetRow(-1);
 		}
 		private void OnSubtitleCellClick(object sender, DataGridViewCellEventArgs e)
 		{
 			if (Channel != 0)
 			{
-				qh(GetRowIndex(e));
+				OpenRadioRow(GetRowIndex(e));
 				return;
 			}
 			if (!FileExists(GetStreamVlcPath(configuration)))
 			{
-				qf(GetRowIndex(e));
+				ZapChannelRow(GetRowIndex(e));
 			}
 		}
 		private void OnChannelCellDoubleClick(object sender, DataGridViewCellEventArgs e)
 		{
-			qg(GetRowIndex(e));
+			ZapBouquetRow(GetRowIndex(e));
 		}
 		private void OnChannelToolTipNeeded(object sender, DataGridViewCellToolTipTextNeededEventArgs e)
 		{
@@ -338,13 +338,13 @@ namespace ConfigStorage
 			if (GetCurrentRow(channelGrid) != null)
 			{
 				TrackInfo track = new TrackInfo(GetReference(GetDataBoundItem(GetCurrentRow(channelGrid)) as ChannelItem));
-				brm(track);
+				RecordOnBox(track);
 			}
 			else
 			{
 				KeyValuePair<string, string> entry = GetSelectedEntry();
 				TrackInfo track = new TrackInfo(entry.Value);
-				brm(track);
+				RecordOnBox(track);
 			}
 		}
 		private void OnTitleParsed(object sender, EventArgs e)
@@ -354,12 +354,12 @@ namespace ConfigStorage
 			// with no argument.
 			if (IndexOf(GetItemText(statusText), ResourceDecryptor.akp(1284)) < 0)
 			{
-				qz(GetItemText(statusText), null);
+				SendToPlayer(GetItemText(statusText), null);
 				return;
 			}
 			string title = Substring(GetItemText(statusText), 0, IndexOf(GetItemText(statusText), ResourceDecryptor.akp(1284)));
 			string desc = Substring(GetItemText(statusText), IndexOf(GetItemText(statusText), ResourceDecryptor.akp(1288)) + 1, GetLength(GetItemText(statusText)) - (IndexOf(GetItemText(statusText), ResourceDecryptor.akp(1292)) + 1));
-			qz(title, new object[] { desc });
+			SendToPlayer(title, new object[] { desc });
 		}
 		private void OnMainFormLoad(object sender, EventArgs e)
 		{

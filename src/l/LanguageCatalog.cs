@@ -39,7 +39,7 @@ namespace l
 		/// marker gives false and an empty list; a channel gives false and no list. A box that
 		/// does not answer gives false and an empty list.
 		/// </summary>
-		public KeyValuePair<bool, List<ChannelItem>> eh(string reference)
+		public KeyValuePair<bool, List<ChannelItem>> GetServices(string reference)
 		{
 			int flags = DirectoryFlag;
 			if (!string.IsNullOrEmpty(reference))
@@ -74,7 +74,7 @@ namespace l
 		/// <summary>
 		/// The channel's stream URL from the box's playlist, with the stream login put into it.
 		/// </summary>
-		public KeyValuePair<bool, string> el(string name, string reference)
+		public KeyValuePair<bool, string> GetStreamUrl(string name, string reference)
 		{
 			try
 			{

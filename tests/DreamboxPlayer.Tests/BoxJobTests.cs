@@ -166,18 +166,18 @@ namespace DreamboxPlayer.Tests
         public void ServicesTellBouquetsMarkersAndChannelsApart()
         {
             LanguageCatalog catalog = new LanguageCatalog(box.Settings(), 1);
-            KeyValuePair<bool, List<ChannelItem>> root = catalog.eh(string.Empty);
+            KeyValuePair<bool, List<ChannelItem>> root = catalog.GetServices(string.Empty);
             Assert.True(root.Key);
             Assert.Equal("Radio", root.Value.Single().Name);
-            KeyValuePair<bool, List<ChannelItem>> marker = catalog.eh("1:64:0:0:0:0:0:0:0:0::News");
+            KeyValuePair<bool, List<ChannelItem>> marker = catalog.GetServices("1:64:0:0:0:0:0:0:0:0::News");
             Assert.False(marker.Key);
             Assert.Empty(marker.Value);
-            KeyValuePair<bool, List<ChannelItem>> channel = catalog.eh("1:0:2:6DDB:44D:1:C00000:0:0:0:");
+            KeyValuePair<bool, List<ChannelItem>> channel = catalog.GetServices("1:0:2:6DDB:44D:1:C00000:0:0:0:");
             Assert.False(channel.Key);
             Assert.Null(channel.Value);
             Configuration nowhere = box.Settings();
             nowhere.Address = "127.0.0.1:1";
-            KeyValuePair<bool, List<ChannelItem>> failed = new LanguageCatalog(nowhere, 0).eh(string.Empty);
+            KeyValuePair<bool, List<ChannelItem>> failed = new LanguageCatalog(nowhere, 0).GetServices(string.Empty);
             Assert.False(failed.Key);
             Assert.Empty(failed.Value);
         }
@@ -187,14 +187,14 @@ namespace DreamboxPlayer.Tests
         {
             Configuration settings = box.Settings();
             Assert.Equal("http://127.0.0.1:" + box.Port + "/stream/1%3A0%3A1%3A2B7A%3A44D%3A1%3AC00000%3A0%3A0%3A0%3A",
-                new LanguageCatalog(settings, 0).el("arte HD", "1:0:1:2B7A:44D:1:C00000:0:0:0:").Value);
+                new LanguageCatalog(settings, 0).GetStreamUrl("arte HD", "1:0:1:2B7A:44D:1:C00000:0:0:0:").Value);
             settings.StreamUsername = "root";
             settings.StreamPassword = "p@ss";
-            KeyValuePair<bool, string> stream = new LanguageCatalog(settings, 0).el("arte HD", "1:0:1:2B7A:44D:1:C00000:0:0:0:");
+            KeyValuePair<bool, string> stream = new LanguageCatalog(settings, 0).GetStreamUrl("arte HD", "1:0:1:2B7A:44D:1:C00000:0:0:0:");
             Assert.True(stream.Key);
             Assert.StartsWith("http://root:p%40ss@127.0.0.1:" + box.Port + "/stream/", stream.Value);
             settings.Address = "127.0.0.1:1";
-            Assert.False(new LanguageCatalog(settings, 0).el("arte HD", "1:0:1:2B7A:44D:1:C00000:0:0:0:").Key);
+            Assert.False(new LanguageCatalog(settings, 0).GetStreamUrl("arte HD", "1:0:1:2B7A:44D:1:C00000:0:0:0:").Key);
         }
     }
 }

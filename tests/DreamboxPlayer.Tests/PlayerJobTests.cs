@@ -66,7 +66,7 @@ namespace DreamboxPlayer.Tests
             Assert.Equal("arte HD", form.Text);
             Assert.Equal("Now on arte HD", Get<TextBox>(form, "titleBox").Text);
             Assert.True(Get<Timer>(form, "playButton").Enabled);
-            Assert.Equal("arte HD", Call(form, "ra", ResourceDecryptor.akp(1184), null));
+            Assert.Equal("arte HD", Call(form, "AskPlayer", ResourceDecryptor.akp(1184), null));
             Assert.Contains("player: -I rc http://127.0.0.1:" + box.Port + "/stream/1%3A0%3A1%3A2B7A%3A44D%3A1%3AC00000%3A0%3A0%3A0%3A", PlayerLog());
             Close(form);
         }
@@ -81,7 +81,7 @@ namespace DreamboxPlayer.Tests
             Assert.Equal(MainForm.OnColor(), Get<ToolStripComboBox>(form, "trackCounter").BackColor);
             Assert.Contains("<SourceText>fra</SourceText>", File.ReadAllText(cache));
             Get<ToolStripComboBox>(form, "trackCounter").SelectedIndex = 1;
-            Assert.Equal(2, Call(form, "ra", ResourceDecryptor.akp(1244), null));
+            Assert.Equal(2, Call(form, "AskPlayer", ResourceDecryptor.akp(1244), null));
             Close(form);
         }
 
@@ -184,7 +184,7 @@ namespace DreamboxPlayer.Tests
             Call(form, "HandleStandbyClick", null, EventArgs.Empty);
             Call(form, "HandleStandbyChanged", null, EventArgs.Empty);
             Assert.True(before.HasExited);
-            Assert.Equal("arte HD", Call(form, "ra", ResourceDecryptor.akp(1184), null));
+            Assert.Equal("arte HD", Call(form, "AskPlayer", ResourceDecryptor.akp(1184), null));
             Assert.Contains("GET /web/powerstate?newstate=4", box.Requests);
             Close(form);
         }
@@ -209,10 +209,10 @@ namespace DreamboxPlayer.Tests
         public void PlayerRepliesAreNumbersTextOrNothingOnceItIsGone()
         {
             MainForm form = Playing(1);
-            Assert.Equal(3, Call(form, "ra", ResourceDecryptor.akp(1192), null));
-            Assert.Equal("Track 2 - deu", Call(form, "ra", ResourceDecryptor.akp(1196), new object[] { 2 }));
+            Assert.Equal(3, Call(form, "AskPlayer", ResourceDecryptor.akp(1192), null));
+            Assert.Equal("Track 2 - deu", Call(form, "AskPlayer", ResourceDecryptor.akp(1196), new object[] { 2 }));
             Call(form, "StopProcess", Get<Process>(form, "StreamingProcess"));
-            Assert.Null(Call(form, "ra", ResourceDecryptor.akp(1192), null));
+            Assert.Null(Call(form, "AskPlayer", ResourceDecryptor.akp(1192), null));
             Close(form);
         }
     }
