@@ -23,25 +23,25 @@ namespace ConfigStorage
 			{
 				return;
 			}
-			if (TextEquals(GetItemText(pictureBox), ResourceDecryptor.akp(1296)))
+			if (TextEquals(GetItemText(recordToggleButton), ResourceDecryptor.akp(1296)))
 			{
-				DialogResult result = ShowFileDialog(recordingName);
+				DialogResult result = ShowFileDialog(recordingDialog);
 				// The session is built before the dialog result is checked, so one is constructed
 				// even when the dialog is cancelled. Its track number is the counter plus one,
 				// e.g. 3 becomes 4.
-				RecordingSession session = new RecordingSession((Configuration)configuration, GetFileName(recordingName), GetSelectedIndex(trackCounter) + 1);
+				RecordingSession session = new RecordingSession((Configuration)configuration, GetFileName(recordingDialog), GetSelectedIndex(audioTrackBox) + 1);
 				// Any result other than OK stops the current recording process and resets the
 				// indicator.
 				if (result != DialogResult.OK)
 				{
 					StopProcess(RecordingProcess);
-					SetItemText(pictureBox, ResourceDecryptor.akp(1304));
-					SetBackColor(pictureBox, OffColor());
+					SetItemText(recordToggleButton, ResourceDecryptor.akp(1304));
+					SetBackColor(recordToggleButton, OffColor());
 					return;
 				}
 				RecordingProcess = StartRecording(session);
-				SetItemText(pictureBox, ResourceDecryptor.akp(1300));
-				SetBackColor(pictureBox, OnColor());
+				SetItemText(recordToggleButton, ResourceDecryptor.akp(1300));
+				SetBackColor(recordToggleButton, OnColor());
 			}
 			else
 			{
@@ -49,8 +49,8 @@ namespace ConfigStorage
 				// audio track rather than the counter.
 				new RecordingSession((Configuration)configuration, string.Empty, SelectedAudioTrack);
 				StopProcess(RecordingProcess);
-				SetItemText(pictureBox, ResourceDecryptor.akp(1308));
-				SetBackColor(pictureBox, OffColor());
+				SetItemText(recordToggleButton, ResourceDecryptor.akp(1308));
+				SetBackColor(recordToggleButton, OffColor());
 			}
 		}
 
@@ -62,17 +62,17 @@ namespace ConfigStorage
 			PowerStateRestart = !PowerStateRestart;
 			if (PowerStateRestart)
 			{
-				SetBackColor(recordButton, OnColor());
+				SetBackColor(restartButton, OnColor());
 			}
 			else
 			{
-				SetBackColor(recordButton, OffColor());
+				SetBackColor(restartButton, OffColor());
 			}
 			// Each click replaces channelService with a new instance built from the current
 			// channel.
-			channelService = new LanguageCatalog((Configuration)configuration, Channel);
+			channelService = new LanguageCatalog((Configuration)configuration, ChannelKind);
 			SetPowerState(channelService, PowerAction.Restart);
-			SetTimerEnabled(blinkTimer, true);
+			SetTimerEnabled(powerTimer, true);
 			SetFormEnabled(this, false);
 		}
 
@@ -82,29 +82,29 @@ namespace ConfigStorage
 			PowerStateReboot = !PowerStateReboot;
 			if (PowerStateReboot)
 			{
-				SetBackColor(playButton2, OnColor());
+				SetBackColor(rebootButton, OnColor());
 			}
 			else
 			{
-				SetBackColor(playButton2, OffColor());
+				SetBackColor(rebootButton, OffColor());
 			}
-			channelService = new LanguageCatalog((Configuration)configuration, Channel);
+			channelService = new LanguageCatalog((Configuration)configuration, ChannelKind);
 			SetPowerState(channelService, PowerAction.Reboot);
-			SetTimerEnabled(blinkTimer, true);
+			SetTimerEnabled(powerTimer, true);
 			SetFormEnabled(this, false);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void HandleStandbyClick(object sender, EventArgs e)
 		{
-			channelService = new LanguageCatalog((Configuration)configuration, Channel);
+			channelService = new LanguageCatalog((Configuration)configuration, ChannelKind);
 			SetPowerState(channelService, PowerAction.Standby);
 			// The standby command is sent on every click, but the flag and indicator change only
 			// on the first.
 			if (!PowerStateStandby)
 			{
 				PowerStateStandby = true;
-				SetBackColor(standbyLabel, OnColor());
+				SetBackColor(standbyButton, OnColor());
 			}
 		}
 
@@ -119,12 +119,12 @@ namespace ConfigStorage
 		{
 			// The wake-up command is sent before the preview. The flag is cleared only if standby
 			// was set.
-			channelService = new LanguageCatalog((Configuration)configuration, Channel);
+			channelService = new LanguageCatalog((Configuration)configuration, ChannelKind);
 			SetPowerState(channelService, PowerAction.Wakeup);
-			ShowChannelPreview(StandbyChannel, true);
+			ShowChannelPreview(PlayingChannel, true);
 			if (PowerStateStandby)
 			{
-				SetBackColor(standbyLabel, OffColor());
+				SetBackColor(standbyButton, OffColor());
 				PowerStateStandby = false;
 			}
 		}
@@ -169,9 +169,9 @@ namespace ConfigStorage
 		protected override void Dispose(bool disposing)
 		{
 			// The handle is released only on explicit disposal. The base call always runs.
-			if (disposing && resourceHandle != null)
+			if (disposing && components != null)
 			{
-				DisposeObject(resourceHandle);
+				DisposeObject(components);
 			}
 			DisposeBase(this, disposing);
 		}
@@ -183,13 +183,13 @@ namespace ConfigStorage
 			Configuration loaded;
 			new ConfigStore().LoadConfiguration(out loaded);
 			configuration = loaded;
-			channelService = new LanguageCatalog(loaded, Channel);
+			channelService = new LanguageCatalog(loaded, ChannelKind);
 		}
 
 		/// <summary>
 		/// The kind of list that the selector shows: 0 for TV, otherwise radio.
 		/// </summary>
-		private int Channel
+		private int ChannelKind
 		{
 			get { return GetSelectedIndex(channelKindBox); }
 		}
@@ -226,11 +226,11 @@ namespace ConfigStorage
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void RefreshEpgTimes()
 		{
-			if (StandbyChannel == null)
+			if (PlayingChannel == null)
 			{
 				return;
 			}
-			string[] now = ((LanguageCatalog)channelService).GetNowEvent(StandbyChannel.Reference);
+			string[] now = ((LanguageCatalog)channelService).GetNowEvent(PlayingChannel.Reference);
 			if (now == null)
 			{
 				return;
@@ -296,7 +296,7 @@ namespace ConfigStorage
 		{
 			if (row < 0)
 			{
-				channelService = new LanguageCatalog((Configuration)configuration, Channel);
+				channelService = new LanguageCatalog((Configuration)configuration, ChannelKind);
 				SetDataSource(channelGrid, ((LanguageCatalog)channelService).GetServices(string.Empty).Value);
 				return;
 			}
@@ -326,7 +326,7 @@ namespace ConfigStorage
 			if (stream.Key)
 			{
 				BuildStreamStatus(stream.Value, resume, channel.Name, channel.Reference);
-				SetTimerEnabled(playButton, true);
+				SetTimerEnabled(audioTrackTimer, true);
 			}
 		}
 
@@ -344,13 +344,13 @@ namespace ConfigStorage
 			startInfo.RedirectStandardInput = true;
 			startInfo.RedirectStandardOutput = true;
 			StreamingProcess = StartProcess(startInfo);
-			configFile = StreamingProcess.StandardInput;
+			playerInput = StreamingProcess.StandardInput;
 			playerOutput = StreamingProcess.StandardOutput;
-			StandbyChannel = new ChannelItem(name, reference);
+			PlayingChannel = new ChannelItem(name, reference);
 			Text = name;
 			if (!resume)
 			{
-				ClearItems(GetComboItems(trackCounter));
+				ClearItems(GetComboItems(audioTrackBox));
 			}
 		}
 
@@ -363,7 +363,7 @@ namespace ConfigStorage
 		{
 			try
 			{
-				StreamWriter input = (StreamWriter)configFile;
+				StreamWriter input = (StreamWriter)playerInput;
 				input.WriteLine(args == null ? command : command + " " + string.Join(" ", args));
 				input.Flush();
 				string reply = playerOutput.ReadLine();
@@ -398,7 +398,7 @@ namespace ConfigStorage
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void MarkTrackList(bool on)
 		{
-			SetBackColor(trackCounter, on ? OnColor() : OffColor());
+			SetBackColor(audioTrackBox, on ? OnColor() : OffColor());
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -143,7 +143,7 @@ namespace ConfigStorage
             ((Control)target).ResumeLayout(value);
         }
 
-        private System.ComponentModel.IContainer resourceHandle;
+        private System.ComponentModel.IContainer components;
         private MenuStrip menuStrip;
         private ToolStripMenuItem deinterlaceMenu;
         private ToolStripMenuItem blendMenuItem;
@@ -152,11 +152,11 @@ namespace ConfigStorage
         private ToolStripMenuItem boxMenu;
         private ToolStripMenuItem wakeUpMenuItem;
         private ToolStrip playerStrip;
-        private ToolStripButton pictureBox;
-        private ToolStripComboBox trackCounter;
-        private ToolStripTextBox statusText;
+        private ToolStripButton recordToggleButton;
+        private ToolStripComboBox audioTrackBox;
+        private ToolStripTextBox commandBox;
         private ToolStripButton sendButton;
-        private ToolStripButton outputPathBox;
+        private ToolStripButton foldButton;
         private ToolStripButton payPalButton;
         private ToolStrip boxStrip;
         private ToolStripComboBox channelKindBox;
@@ -164,11 +164,11 @@ namespace ConfigStorage
         private ToolStripButton boxRecordButton;
         private ToolStripButton refreshButton;
         private ToolStripButton clearButton;
-        private ToolStripButton recordButton;
-        private ToolStripButton playButton2;
-        private ToolStripButton standbyLabel;
+        private ToolStripButton restartButton;
+        private ToolStripButton rebootButton;
+        private ToolStripButton standbyButton;
         private ToolStripButton wakeUpButton;
-        private SplitContainer loopToggle;
+        private SplitContainer splitContainer;
         private DataGridView bouquetGrid;
         private DataGridViewTextBoxColumn bouquetNameColumn;
         private DataGridViewTextBoxColumn bouquetReferenceColumn;
@@ -185,17 +185,17 @@ namespace ConfigStorage
         private TextBox titleBox;
         private TextBox timeBox;
         private TextBox descriptionBox;
-        private Timer playButton;
-        private Timer blinkTimer;
-        private SaveFileDialog recordingName;
+        private Timer audioTrackTimer;
+        private Timer powerTimer;
+        private SaveFileDialog recordingDialog;
 
-        // The settings and the box client, the player's standard input (configFile) and output,
+        // The settings and the box client, the player's standard input (playerInput) and output,
         // and what is playing and recording.
         private object configuration;
         private object channelService;
-        private object configFile;
+        private object playerInput;
         private System.IO.StreamReader playerOutput;
-        private l.ChannelItem StandbyChannel;
+        private l.ChannelItem PlayingChannel;
         private int SelectedAudioTrack;
         private bool LanguagesLoaded;
         private bool PowerStateRestart;
@@ -209,7 +209,7 @@ namespace ConfigStorage
 
         private void InitializeComponent()
         {
-            this.resourceHandle = new System.ComponentModel.Container();
+            this.components = new System.ComponentModel.Container();
             this.menuStrip = new MenuStrip();
             this.deinterlaceMenu = new ToolStripMenuItem();
             this.blendMenuItem = new ToolStripMenuItem();
@@ -218,11 +218,11 @@ namespace ConfigStorage
             this.boxMenu = new ToolStripMenuItem();
             this.wakeUpMenuItem = new ToolStripMenuItem();
             this.playerStrip = new ToolStrip();
-            this.pictureBox = new ToolStripButton();
-            this.trackCounter = new ToolStripComboBox();
-            this.statusText = new ToolStripTextBox();
+            this.recordToggleButton = new ToolStripButton();
+            this.audioTrackBox = new ToolStripComboBox();
+            this.commandBox = new ToolStripTextBox();
             this.sendButton = new ToolStripButton();
-            this.outputPathBox = new ToolStripButton();
+            this.foldButton = new ToolStripButton();
             this.payPalButton = new ToolStripButton();
             this.boxStrip = new ToolStrip();
             this.channelKindBox = new ToolStripComboBox();
@@ -230,11 +230,11 @@ namespace ConfigStorage
             this.boxRecordButton = new ToolStripButton();
             this.refreshButton = new ToolStripButton();
             this.clearButton = new ToolStripButton();
-            this.recordButton = new ToolStripButton();
-            this.playButton2 = new ToolStripButton();
-            this.standbyLabel = new ToolStripButton();
+            this.restartButton = new ToolStripButton();
+            this.rebootButton = new ToolStripButton();
+            this.standbyButton = new ToolStripButton();
             this.wakeUpButton = new ToolStripButton();
-            this.loopToggle = new SplitContainer();
+            this.splitContainer = new SplitContainer();
             this.bouquetGrid = new DataGridView();
             this.bouquetNameColumn = new DataGridViewTextBoxColumn();
             this.bouquetReferenceColumn = new DataGridViewTextBoxColumn();
@@ -251,17 +251,17 @@ namespace ConfigStorage
             this.titleBox = new TextBox();
             this.timeBox = new TextBox();
             this.descriptionBox = new TextBox();
-            this.playButton = new Timer(this.resourceHandle);
-            this.blinkTimer = new Timer(this.resourceHandle);
-            this.recordingName = new SaveFileDialog();
+            this.audioTrackTimer = new Timer(this.components);
+            this.powerTimer = new Timer(this.components);
+            this.recordingDialog = new SaveFileDialog();
             ((System.ComponentModel.ISupportInitialize)(this.bouquetGrid)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.channelGrid)).BeginInit();
             this.menuStrip.SuspendLayout();
             this.playerStrip.SuspendLayout();
             this.boxStrip.SuspendLayout();
-            this.loopToggle.Panel1.SuspendLayout();
-            this.loopToggle.Panel2.SuspendLayout();
-            this.loopToggle.SuspendLayout();
+            this.splitContainer.Panel1.SuspendLayout();
+            this.splitContainer.Panel2.SuspendLayout();
+            this.splitContainer.SuspendLayout();
             this.fieldsPanel.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -284,19 +284,19 @@ namespace ConfigStorage
             // 
             // playerStrip
             // 
-            this.playerStrip.Items.AddRange(new ToolStripItem[] { this.pictureBox, this.trackCounter, this.statusText, this.sendButton, this.outputPathBox, this.payPalButton });
+            this.playerStrip.Items.AddRange(new ToolStripItem[] { this.recordToggleButton, this.audioTrackBox, this.commandBox, this.sendButton, this.foldButton, this.payPalButton });
             SetControlName(this.playerStrip, "playerStrip");
-            this.pictureBox.Text = App.Resources.ResourceDecryptor.akp(1304);
-            this.pictureBox.Click += new System.EventHandler(this.HandleRecordToggle);
-            this.trackCounter.DropDownStyle = ComboBoxStyle.DropDownList;
-            this.trackCounter.ToolTipText = "Audio track";
-            this.trackCounter.SelectedIndexChanged += new System.EventHandler(this.OnAudioTrackSelected);
-            this.statusText.TextBox.MinimumSize = new Size(160, 0);
-            this.statusText.ToolTipText = "Player command";
+            this.recordToggleButton.Text = App.Resources.ResourceDecryptor.akp(1304);
+            this.recordToggleButton.Click += new System.EventHandler(this.HandleRecordToggle);
+            this.audioTrackBox.DropDownStyle = ComboBoxStyle.DropDownList;
+            this.audioTrackBox.ToolTipText = "Audio track";
+            this.audioTrackBox.SelectedIndexChanged += new System.EventHandler(this.OnAudioTrackSelected);
+            this.commandBox.TextBox.MinimumSize = new Size(160, 0);
+            this.commandBox.ToolTipText = "Player command";
             this.sendButton.Text = "Send";
             this.sendButton.Click += new System.EventHandler(this.OnTitleParsed);
-            this.outputPathBox.Text = App.Resources.ResourceDecryptor.akp(1264);
-            this.outputPathBox.Click += new System.EventHandler(this.OnMuteToggled);
+            this.foldButton.Text = App.Resources.ResourceDecryptor.akp(1264);
+            this.foldButton.Click += new System.EventHandler(this.OnMuteToggled);
             this.payPalButton.DisplayStyle = ToolStripItemDisplayStyle.Image;
             this.payPalButton.Image = (Image)GetPayPalImage();
             this.payPalButton.ImageScaling = ToolStripItemImageScaling.None;
@@ -305,7 +305,7 @@ namespace ConfigStorage
             // 
             // boxStrip
             // 
-            this.boxStrip.Items.AddRange(new ToolStripItem[] { this.channelKindBox, this.zapButton, this.boxRecordButton, this.refreshButton, this.clearButton, this.recordButton, this.playButton2, this.standbyLabel, this.wakeUpButton });
+            this.boxStrip.Items.AddRange(new ToolStripItem[] { this.channelKindBox, this.zapButton, this.boxRecordButton, this.refreshButton, this.clearButton, this.restartButton, this.rebootButton, this.standbyButton, this.wakeUpButton });
             SetControlName(this.boxStrip, "boxStrip");
             this.channelKindBox.DropDownStyle = ComboBoxStyle.DropDownList;
             this.channelKindBox.Items.AddRange(new object[] { "TV", "Radio" });
@@ -319,24 +319,24 @@ namespace ConfigStorage
             this.refreshButton.Click += new System.EventHandler(this.OnPauseClick);
             this.clearButton.Text = "Clear";
             this.clearButton.Click += new System.EventHandler(this.OnStopClick);
-            this.recordButton.Text = "Restart GUI";
-            this.recordButton.Click += new System.EventHandler(this.HandleRestartClick);
-            this.playButton2.Text = "Reboot";
-            this.playButton2.Click += new System.EventHandler(this.HandleRebootClick);
-            this.standbyLabel.Text = "Standby";
-            this.standbyLabel.Click += new System.EventHandler(this.HandleStandbyClick);
+            this.restartButton.Text = "Restart GUI";
+            this.restartButton.Click += new System.EventHandler(this.HandleRestartClick);
+            this.rebootButton.Text = "Reboot";
+            this.rebootButton.Click += new System.EventHandler(this.HandleRebootClick);
+            this.standbyButton.Text = "Standby";
+            this.standbyButton.Click += new System.EventHandler(this.HandleStandbyClick);
             this.wakeUpButton.Text = "Wake up";
             this.wakeUpButton.Click += new System.EventHandler(this.HandleStandbyRequest);
             // 
-            // loopToggle
+            // splitContainer
             // 
-            this.loopToggle.Dock = DockStyle.Fill;
-            SetControlName(this.loopToggle, "loopToggle");
-            this.loopToggle.Panel1.Controls.Add(this.channelGrid);
-            this.loopToggle.Panel1.Controls.Add(this.bouquetGrid);
-            this.loopToggle.Panel2.Controls.Add(this.fieldsPanel);
-            this.loopToggle.Size = new Size(960, 550);
-            this.loopToggle.SplitterDistance = 600;
+            this.splitContainer.Dock = DockStyle.Fill;
+            SetControlName(this.splitContainer, "splitContainer");
+            this.splitContainer.Panel1.Controls.Add(this.channelGrid);
+            this.splitContainer.Panel1.Controls.Add(this.bouquetGrid);
+            this.splitContainer.Panel2.Controls.Add(this.fieldsPanel);
+            this.splitContainer.Size = new Size(960, 550);
+            this.splitContainer.SplitterDistance = 600;
             // 
             // bouquetGrid
             // 
@@ -382,28 +382,28 @@ namespace ConfigStorage
             this.descriptionBox.ReadOnly = true;
             this.descriptionBox.Height = 120;
             // 
-            // playButton: polls the player's audio tracks while a stream starts.
+            // audioTrackTimer: polls the player's audio tracks while a stream starts.
             // 
-            this.playButton.Interval = 1000;
-            AttachTimerTick(this.playButton, new System.EventHandler(this.LoadAudioTracks));
+            this.audioTrackTimer.Interval = 1000;
+            AttachTimerTick(this.audioTrackTimer, new System.EventHandler(this.LoadAudioTracks));
             // 
-            // blinkTimer: gives the form back after a restart or reboot command.
+            // powerTimer: gives the form back after a restart or reboot command.
             // 
-            this.blinkTimer.Interval = 5000;
-            AttachTimerTick(this.blinkTimer, new System.EventHandler(this.OnBlinkTimerTick));
+            this.powerTimer.Interval = 5000;
+            AttachTimerTick(this.powerTimer, new System.EventHandler(this.OnPowerTimerTick));
             // 
-            // recordingName
+            // recordingDialog
             // 
-            SetDefaultExt(this.recordingName, "ts");
-            SetFilter(this.recordingName, "Transport stream (*.ts)|*.ts|All files (*.*)|*.*");
-            SetTitle(this.recordingName, "Record to file");
+            SetDefaultExt(this.recordingDialog, "ts");
+            SetFilter(this.recordingDialog, "Transport stream (*.ts)|*.ts|All files (*.*)|*.*");
+            SetTitle(this.recordingDialog, "Record to file");
             // 
             // MainForm
             // 
             SetAutoScaleDimensions(this, new SizeF(6F, 13F));
             SetAutoScaleMode(this, AutoScaleMode.Font);
             SetClientSize(this, new Size(960, 600));
-            ((Control.ControlCollection)GetControls(this)).Add(this.loopToggle);
+            ((Control.ControlCollection)GetControls(this)).Add(this.splitContainer);
             ((Control.ControlCollection)GetControls(this)).Add(this.boxStrip);
             ((Control.ControlCollection)GetControls(this)).Add(this.playerStrip);
             ((Control.ControlCollection)GetControls(this)).Add(this.menuStrip);
@@ -422,9 +422,9 @@ namespace ConfigStorage
             ResumeLayoutOnControl(this.boxStrip, false);
             PerformControlLayout(this.boxStrip);
             ResumeLayoutOnControl(this.fieldsPanel, false);
-            ResumeLayoutOnControl(this.loopToggle.Panel1, false);
-            ResumeLayoutOnControl(this.loopToggle.Panel2, false);
-            ResumeLayoutOnControl(this.loopToggle, false);
+            ResumeLayoutOnControl(this.splitContainer.Panel1, false);
+            ResumeLayoutOnControl(this.splitContainer.Panel2, false);
+            ResumeLayoutOnControl(this.splitContainer, false);
             ResumeControlLayout(this, false);
             PerformControlLayout(this);
         }

@@ -21,7 +21,7 @@ namespace ConfigStorage
 			{
 				return;
 			}
-			if (!AreDifferent(GetBaseStream(configFile), null))
+			if (!AreDifferent(GetBaseStream(playerInput), null))
 			{
 				return;
 			}
@@ -50,15 +50,15 @@ namespace ConfigStorage
 			bool changed = true;
 			// With 3 reported tracks and 2 listed entries, each listed entry is compared against
 			// player track index + 1; any mismatch forces a rebuild.
-			if (GetItemCount(GetComboItems(trackCounter)) > 0 && GetItemCount(GetComboItems(trackCounter)) == trackCount - 1)
+			if (GetItemCount(GetComboItems(audioTrackBox)) > 0 && GetItemCount(GetComboItems(audioTrackBox)) == trackCount - 1)
 			{
 				changed = false;
 				for (int index = 0; index < trackCount; index++)
 				{
 					string track = (string)AskPlayer(ResourceDecryptor.akp(1196), new object[] { index });
-					string current = (GetItemCount(GetComboItems(trackCounter)) < trackCount - 1 || index <= 0)
+					string current = (GetItemCount(GetComboItems(audioTrackBox)) < trackCount - 1 || index <= 0)
 						? track
-						: GetItem(GetComboItems(trackCounter), index - 1).ToString();
+						: GetItem(GetComboItems(audioTrackBox), index - 1).ToString();
 					if (TextDiffers(ToLower(track), ResourceDecryptor.akp(1200)) && TextDiffers(track, current))
 					{
 						changed = true;
@@ -69,13 +69,13 @@ namespace ConfigStorage
 
 			if (changed)
 			{
-				ClearItems(GetComboItems(trackCounter));
+				ClearItems(GetComboItems(audioTrackBox));
 				// With two or fewer reported tracks only track 1 is listed, and an empty name is
 				// replaced by a fixed label so the list never holds a blank entry.
 				if (trackCount <= 2)
 				{
 					string single = (string)AskPlayer(ResourceDecryptor.akp(1236), new object[] { 1 });
-					AddItem(GetComboItems(trackCounter), IsNullOrEmpty(single) ? ResourceDecryptor.akp(1240) : single);
+					AddItem(GetComboItems(audioTrackBox), IsNullOrEmpty(single) ? ResourceDecryptor.akp(1240) : single);
 				}
 				else
 				{
@@ -104,19 +104,19 @@ namespace ConfigStorage
 							replacement = Translate(channelService, language, ResourceDecryptor.akp(1228));
 							name = Replace(name, language, replacement);
 						}
-						AddItem(GetComboItems(trackCounter), IsNullOrEmpty(name) ? ResourceDecryptor.akp(1232) : name);
+						AddItem(GetComboItems(audioTrackBox), IsNullOrEmpty(name) ? ResourceDecryptor.akp(1232) : name);
 					}
 				}
 
 				// A single entry is selected automatically, since there is nothing for the user to
 				// choose.
-				if (GetItemCount(GetComboItems(trackCounter)) == 1)
+				if (GetItemCount(GetComboItems(audioTrackBox)) == 1)
 				{
-					SetSelectedIndex(trackCounter, 0);
+					SetSelectedIndex(audioTrackBox, 0);
 				}
-				if (GetItemCount(GetComboItems(trackCounter)) > 0 && audioMode == 1)
+				if (GetItemCount(GetComboItems(audioTrackBox)) > 0 && audioMode == 1)
 				{
-					SetTimerEnabled(playButton, false);
+					SetTimerEnabled(audioTrackTimer, false);
 				}
 				int previousTrack = (int)AskPlayer(ResourceDecryptor.akp(1244), null);
 				if (audioMode == 1)
@@ -124,14 +124,14 @@ namespace ConfigStorage
 					MarkTrackList(true);
 				}
 				// Selection is stored one-based to match the player's track numbering.
-				SelectedAudioTrack = GetSelectedIndex(trackCounter) + 1;
-				if (GetItemCount(GetComboItems(trackCounter)) == 1)
+				SelectedAudioTrack = GetSelectedIndex(audioTrackBox) + 1;
+				if (GetItemCount(GetComboItems(audioTrackBox)) == 1)
 				{
 					ApplyAudioTrack();
 				}
 				// The track is reapplied only in mode 1 and only when the player's current track
 				// differs from the selection, which avoids a redundant switch.
-				if (previousTrack == GetSelectedIndex(trackCounter) + 1 || audioMode != 1)
+				if (previousTrack == GetSelectedIndex(audioTrackBox) + 1 || audioMode != 1)
 				{
 					return;
 				}
@@ -140,29 +140,29 @@ namespace ConfigStorage
 			else
 			{
 				LanguagesLoaded = true;
-				if (GetItemCount(GetComboItems(trackCounter)) >= 2 && audioMode == 1)
+				if (GetItemCount(GetComboItems(audioTrackBox)) >= 2 && audioMode == 1)
 				{
 					MarkTrackList(false);
 				}
 				int previousTrack = (int)AskPlayer(ResourceDecryptor.akp(1248), null);
-				SelectedAudioTrack = GetSelectedIndex(trackCounter) + 1;
-				if (GetItemCount(GetComboItems(trackCounter)) == 1)
+				SelectedAudioTrack = GetSelectedIndex(audioTrackBox) + 1;
+				if (GetItemCount(GetComboItems(audioTrackBox)) == 1)
 				{
 					ApplyAudioTrack();
 				}
-				if (previousTrack != GetSelectedIndex(trackCounter) + 1 && audioMode == 1)
+				if (previousTrack != GetSelectedIndex(audioTrackBox) + 1 && audioMode == 1)
 				{
 					ApplyAudioTrack();
 				}
-				if (GetItemCount(GetComboItems(trackCounter)) > 0 && audioMode == 1)
+				if (GetItemCount(GetComboItems(audioTrackBox)) > 0 && audioMode == 1)
 				{
-					SetTimerEnabled(playButton, false);
+					SetTimerEnabled(audioTrackTimer, false);
 				}
 			}
 		}
 		private void OnAudioTrackSelected(object sender, EventArgs e)
 		{
-			SelectedAudioTrack = GetSelectedIndex(trackCounter) + 1;
+			SelectedAudioTrack = GetSelectedIndex(audioTrackBox) + 1;
 			ApplyAudioTrack();
 		}
 		private void OnDeinterlaceBlendClick(object sender, EventArgs e)
@@ -228,15 +228,15 @@ namespace ConfigStorage
 		{
 			// Flips the output box between two fixed values and inverts the toggle, so repeated
 			// clicks alternate between the two states.
-			if (TextEquals(GetItemText(outputPathBox), ResourceDecryptor.akp(1264)))
+			if (TextEquals(GetItemText(foldButton), ResourceDecryptor.akp(1264)))
 			{
-				SetItemText(outputPathBox, ResourceDecryptor.akp(1268));
+				SetItemText(foldButton, ResourceDecryptor.akp(1268));
 			}
 			else
 			{
-				SetItemText(outputPathBox, ResourceDecryptor.akp(1272));
+				SetItemText(foldButton, ResourceDecryptor.akp(1272));
 			}
-			SetPanel1Collapsed(loopToggle, !GetPanel1Collapsed(loopToggle));
+			SetPanel1Collapsed(splitContainer, !GetPanel1Collapsed(splitContainer));
 		}
 		private void OnFormClosing(object sender, FormClosingEventArgs e)
 		{
@@ -280,12 +280,12 @@ namespace ConfigStorage
 			}
 			BuildStreamStatus(stream.Value, false, name, reference);
 			RefreshEpgTimes();
-			SetTimerEnabled(playButton, true);
+			SetTimerEnabled(audioTrackTimer, true);
 		}
 		private void OnZoomChanged(object sender, EventArgs e)
 		{
-			// Channel selects which handler gets the row; -1 is passed when there is no row.
-			if (Channel != 0)
+			// ChannelKind selects which handler gets the row; -1 is passed when there is no row.
+			if (ChannelKind != 0)
 			{
 				OpenRadioRow(-1);
 				return;
@@ -301,7 +301,7 @@ namespace ConfigStorage
 		}
 		private void OnSubtitleCellClick(object sender, DataGridViewCellEventArgs e)
 		{
-			if (Channel != 0)
+			if (ChannelKind != 0)
 			{
 				OpenRadioRow(GetRowIndex(e));
 				return;
@@ -352,13 +352,13 @@ namespace ConfigStorage
 			// The title is the text before the first marker and the description is everything
 			// after the second marker. Without the first marker the whole text is the command, sent
 			// with no argument.
-			if (IndexOf(GetItemText(statusText), ResourceDecryptor.akp(1284)) < 0)
+			if (IndexOf(GetItemText(commandBox), ResourceDecryptor.akp(1284)) < 0)
 			{
-				SendToPlayer(GetItemText(statusText), null);
+				SendToPlayer(GetItemText(commandBox), null);
 				return;
 			}
-			string title = Substring(GetItemText(statusText), 0, IndexOf(GetItemText(statusText), ResourceDecryptor.akp(1284)));
-			string desc = Substring(GetItemText(statusText), IndexOf(GetItemText(statusText), ResourceDecryptor.akp(1288)) + 1, GetLength(GetItemText(statusText)) - (IndexOf(GetItemText(statusText), ResourceDecryptor.akp(1292)) + 1));
+			string title = Substring(GetItemText(commandBox), 0, IndexOf(GetItemText(commandBox), ResourceDecryptor.akp(1284)));
+			string desc = Substring(GetItemText(commandBox), IndexOf(GetItemText(commandBox), ResourceDecryptor.akp(1288)) + 1, GetLength(GetItemText(commandBox)) - (IndexOf(GetItemText(commandBox), ResourceDecryptor.akp(1292)) + 1));
 			SendToPlayer(title, new object[] { desc });
 		}
 		private void OnMainFormLoad(object sender, EventArgs e)
@@ -377,12 +377,12 @@ namespace ConfigStorage
 			DreamboxPlayer.Configuration loaded;
 			new ConfigStore().LoadConfiguration(out loaded);
 			configuration = loaded;
-			channelService = new LanguageCatalog(loaded, Channel);
+			channelService = new LanguageCatalog(loaded, ChannelKind);
 			LoadLists();
 		}
-		private void OnBlinkTimerTick(object sender, EventArgs e)
+		private void OnPowerTimerTick(object sender, EventArgs e)
 		{
-			SetTimerEnabled(blinkTimer, false);
+			SetTimerEnabled(powerTimer, false);
 			SetFormEnabled(this, true);
 		}
 

@@ -18,20 +18,20 @@ namespace l
 		private const int MarkerFlag = 64;
 
 		private Configuration configuration;
-		private int channel;
+		private int kind;
 
-		public LanguageCatalog(Configuration configuration, int channel)
+		public LanguageCatalog(Configuration configuration, int kind)
 		{
 			this.configuration = configuration;
-			this.channel = channel;
+			this.kind = kind;
 		}
 
 		/// <summary>
-		/// The bouquet list of the TV kind for channel 0, otherwise of the radio kind.
+		/// The bouquet list of the TV kind for kind 0, otherwise of the radio kind.
 		/// </summary>
 		private string RootReference
 		{
-			get { return string.Format("1:7:{0}:0:0:0:0:0:0:0:FROM BOUQUET \"bouquets.{1}\" ORDER BY bouquet", channel == 0 ? 1 : 2, channel == 0 ? "tv" : "radio"); }
+			get { return string.Format("1:7:{0}:0:0:0:0:0:0:0:FROM BOUQUET \"bouquets.{1}\" ORDER BY bouquet", kind == 0 ? 1 : 2, kind == 0 ? "tv" : "radio"); }
 		}
 
 		/// <summary>

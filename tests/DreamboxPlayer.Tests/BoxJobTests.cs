@@ -119,16 +119,16 @@ namespace DreamboxPlayer.Tests
             MainForm form = Form(box);
             Call(form, "HandleRestartClick", null, EventArgs.Empty);
             Assert.False(form.Enabled);
-            Assert.True(Get<Timer>(form, "blinkTimer").Enabled);
-            Assert.Equal(MainForm.OnColor(), Get<ToolStripButton>(form, "recordButton").BackColor);
-            Call(form, "OnBlinkTimerTick", null, EventArgs.Empty);
+            Assert.True(Get<Timer>(form, "powerTimer").Enabled);
+            Assert.Equal(MainForm.OnColor(), Get<ToolStripButton>(form, "restartButton").BackColor);
+            Call(form, "OnPowerTimerTick", null, EventArgs.Empty);
             Assert.True(form.Enabled);
-            Assert.False(Get<Timer>(form, "blinkTimer").Enabled);
+            Assert.False(Get<Timer>(form, "powerTimer").Enabled);
             Call(form, "HandleRebootClick", null, EventArgs.Empty);
             Call(form, "HandleStandbyClick", null, EventArgs.Empty);
-            Assert.Equal(MainForm.OnColor(), Get<ToolStripButton>(form, "standbyLabel").BackColor);
+            Assert.Equal(MainForm.OnColor(), Get<ToolStripButton>(form, "standbyButton").BackColor);
             Call(form, "HandleStandbyRequest", null, EventArgs.Empty);
-            Assert.Equal(MainForm.OffColor(), Get<ToolStripButton>(form, "standbyLabel").BackColor);
+            Assert.Equal(MainForm.OffColor(), Get<ToolStripButton>(form, "standbyButton").BackColor);
             Assert.Equal(new[] { "3", "2", "5", "4" }, box.Requests.Where(r => r.Contains("powerstate")).Select(r => r.Substring(r.Length - 1)));
             Close(form);
         }
@@ -152,7 +152,7 @@ namespace DreamboxPlayer.Tests
         public void RefreshShowsTheNowRunningProgrammeAndClearEmptiesIt()
         {
             MainForm form = Form(box);
-            Set(form, "StandbyChannel", new ChannelItem("arte HD", "1:0:1:2B7A:44D:1:C00000:0:0:0:"));
+            Set(form, "PlayingChannel", new ChannelItem("arte HD", "1:0:1:2B7A:44D:1:C00000:0:0:0:"));
             Call(form, "OnPauseClick", null, EventArgs.Empty);
             Assert.Equal("Now on arte HD", Get<TextBox>(form, "titleBox").Text);
             Assert.Matches(@"^\d\d:00 - \d\d:00$", Get<TextBox>(form, "timeBox").Text);

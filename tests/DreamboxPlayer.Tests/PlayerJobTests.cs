@@ -55,7 +55,7 @@ namespace DreamboxPlayer.Tests
 
         private static ComboBox.ObjectCollection Tracks(MainForm form)
         {
-            return Get<ToolStripComboBox>(form, "trackCounter").Items;
+            return Get<ToolStripComboBox>(form, "audioTrackBox").Items;
         }
 
         [Fact]
@@ -65,7 +65,7 @@ namespace DreamboxPlayer.Tests
             Assert.False(Get<Process>(form, "StreamingProcess").HasExited);
             Assert.Equal("arte HD", form.Text);
             Assert.Equal("Now on arte HD", Get<TextBox>(form, "titleBox").Text);
-            Assert.True(Get<Timer>(form, "playButton").Enabled);
+            Assert.True(Get<Timer>(form, "audioTrackTimer").Enabled);
             Assert.Equal("arte HD", Call(form, "AskPlayer", ResourceDecryptor.akp(1184), null));
             Assert.Contains("player: -I rc http://127.0.0.1:" + box.Port + "/stream/1%3A0%3A1%3A2B7A%3A44D%3A1%3AC00000%3A0%3A0%3A0%3A", PlayerLog());
             Close(form);
@@ -77,10 +77,10 @@ namespace DreamboxPlayer.Tests
             MainForm form = Playing(1);
             Call(form, "LoadAudioTracks", null, EventArgs.Empty);
             Assert.Equal(new object[] { "Track 1 - French", "Track 2 - German" }, Tracks(form).Cast<object>());
-            Assert.False(Get<Timer>(form, "playButton").Enabled);
-            Assert.Equal(MainForm.OnColor(), Get<ToolStripComboBox>(form, "trackCounter").BackColor);
+            Assert.False(Get<Timer>(form, "audioTrackTimer").Enabled);
+            Assert.Equal(MainForm.OnColor(), Get<ToolStripComboBox>(form, "audioTrackBox").BackColor);
             Assert.Contains("<SourceText>fra</SourceText>", File.ReadAllText(cache));
-            Get<ToolStripComboBox>(form, "trackCounter").SelectedIndex = 1;
+            Get<ToolStripComboBox>(form, "audioTrackBox").SelectedIndex = 1;
             Assert.Equal(2, Call(form, "AskPlayer", ResourceDecryptor.akp(1244), null));
             Close(form);
         }
@@ -91,7 +91,7 @@ namespace DreamboxPlayer.Tests
             MainForm form = Playing(0);
             Call(form, "LoadAudioTracks", null, EventArgs.Empty);
             Assert.Equal(new object[] { "Track 1 - eng" }, Tracks(form).Cast<object>());
-            Assert.Equal(0, Get<ToolStripComboBox>(form, "trackCounter").SelectedIndex);
+            Assert.Equal(0, Get<ToolStripComboBox>(form, "audioTrackBox").SelectedIndex);
             Assert.False(Get<bool>(form, "LanguagesLoaded"));
             Call(form, "LoadAudioTracks", null, EventArgs.Empty);
             Assert.True(Get<bool>(form, "LanguagesLoaded"));
@@ -135,10 +135,10 @@ namespace DreamboxPlayer.Tests
         public void ATypedCommandReachesThePlayer()
         {
             MainForm form = Playing(0);
-            Get<ToolStripTextBox>(form, "statusText").Text = "volume" + ResourceDecryptor.akp(1284) + "256";
+            Get<ToolStripTextBox>(form, "commandBox").Text = "volume" + ResourceDecryptor.akp(1284) + "256";
             Call(form, "OnTitleParsed", null, EventArgs.Empty);
             Assert.Contains(PlayerLog(), l => l.StartsWith("player: command volume "));
-            Get<ToolStripTextBox>(form, "statusText").Text = "pause";
+            Get<ToolStripTextBox>(form, "commandBox").Text = "pause";
             Call(form, "OnTitleParsed", null, EventArgs.Empty);
             Assert.Contains("player: command pause", PlayerLog());
             Close(form);
@@ -156,10 +156,10 @@ namespace DreamboxPlayer.Tests
 
             Process running = Process.Start(new ProcessStartInfo("sleep", "30") { UseShellExecute = false });
             Set(form, "RecordingProcess", running);
-            Get<ToolStripButton>(form, "pictureBox").Text = ResourceDecryptor.akp(1300);
+            Get<ToolStripButton>(form, "recordToggleButton").Text = ResourceDecryptor.akp(1300);
             Call(form, "HandleRecordToggle", null, EventArgs.Empty);
             Assert.True(running.HasExited);
-            Assert.Equal(ResourceDecryptor.akp(1304), Get<ToolStripButton>(form, "pictureBox").Text);
+            Assert.Equal(ResourceDecryptor.akp(1304), Get<ToolStripButton>(form, "recordToggleButton").Text);
             Close(form);
         }
 
@@ -168,11 +168,11 @@ namespace DreamboxPlayer.Tests
         {
             MainForm form = Form(box);
             Call(form, "OnMuteToggled", null, EventArgs.Empty);
-            Assert.True(Get<SplitContainer>(form, "loopToggle").Panel1Collapsed);
-            Assert.Equal(ResourceDecryptor.akp(1268), Get<ToolStripButton>(form, "outputPathBox").Text);
+            Assert.True(Get<SplitContainer>(form, "splitContainer").Panel1Collapsed);
+            Assert.Equal(ResourceDecryptor.akp(1268), Get<ToolStripButton>(form, "foldButton").Text);
             Call(form, "OnMuteToggled", null, EventArgs.Empty);
-            Assert.False(Get<SplitContainer>(form, "loopToggle").Panel1Collapsed);
-            Assert.Equal(ResourceDecryptor.akp(1264), Get<ToolStripButton>(form, "outputPathBox").Text);
+            Assert.False(Get<SplitContainer>(form, "splitContainer").Panel1Collapsed);
+            Assert.Equal(ResourceDecryptor.akp(1264), Get<ToolStripButton>(form, "foldButton").Text);
             Close(form);
         }
 
@@ -200,7 +200,7 @@ namespace DreamboxPlayer.Tests
             Assert.Equal(string.Empty, Get<Configuration>(form, "configuration").StreamUrl);
             Assert.Contains("<Address>127.0.0.1:" + box.Port + "</Address>", File.ReadAllText(file));
             File.Delete(file);
-            System.ComponentModel.Container components = Get<System.ComponentModel.Container>(form, "resourceHandle");
+            System.ComponentModel.Container components = Get<System.ComponentModel.Container>(form, "components");
             form.Dispose();
             Assert.Empty(components.Components);
         }
