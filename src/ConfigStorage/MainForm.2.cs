@@ -68,8 +68,8 @@ namespace ConfigStorage
 			{
 				SetBackColor(restartButton, OffColor());
 			}
-			// Each click replaces channelService with a new instance built from the current
-			// channel.
+			// Each click replaces channelService with a new instance built from the selected list
+			// kind.
 			channelService = new LanguageCatalog((Configuration)configuration, ChannelKind);
 			SetPowerState(channelService, PowerAction.Restart);
 			SetTimerEnabled(powerTimer, true);
@@ -109,19 +109,19 @@ namespace ConfigStorage
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void HandleStandbyRequest(object sender, EventArgs e)
+		private void HandleWakeUpClick(object sender, EventArgs e)
 		{
-			ApplyStandbyState();
+			WakeUp();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void ApplyStandbyState()
+		private void WakeUp()
 		{
-			// The wake-up command is sent before the preview. The flag is cleared only if standby
+			// The wake-up command is sent before the channel plays again. The flag is cleared only if standby
 			// was set.
 			channelService = new LanguageCatalog((Configuration)configuration, ChannelKind);
 			SetPowerState(channelService, PowerAction.Wakeup);
-			ShowChannelPreview(PlayingChannel, true);
+			PlayChannel(PlayingChannel, true);
 			if (PowerStateStandby)
 			{
 				SetBackColor(standbyButton, OffColor());
@@ -130,13 +130,13 @@ namespace ConfigStorage
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void HandleStandbyChanged(object sender, EventArgs e)
+		private void HandleWakeUpMenuClick(object sender, EventArgs e)
 		{
-			ApplyStandbyState();
+			WakeUp();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void LaunchPlayer(object sender, EventArgs e)
+		private void OpenPurchasePage(object sender, EventArgs e)
 		{
 			string arguments = Concat(ResourceDecryptor.akp(1312), BuildLaunchArguments());
 			try
@@ -168,7 +168,7 @@ namespace ConfigStorage
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override void Dispose(bool disposing)
 		{
-			// The handle is released only on explicit disposal. The base call always runs.
+			// The components are disposed only on explicit disposal. The base call always runs.
 			if (disposing && components != null)
 			{
 				DisposeObject(components);
@@ -213,7 +213,7 @@ namespace ConfigStorage
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void ApplyInfoValues()
+		private void ApplySettings()
 		{
 			Configuration settings = (Configuration)configuration;
 			settings.Address = GetControlText(addressBox);
@@ -224,7 +224,7 @@ namespace ConfigStorage
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void RefreshEpgTimes()
+		private void ShowNowEvent()
 		{
 			if (PlayingChannel == null)
 			{
@@ -316,7 +316,7 @@ namespace ConfigStorage
 		/// Plays the channel again after wake-up.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void ShowChannelPreview(ChannelItem channel, bool resume)
+		private void PlayChannel(ChannelItem channel, bool resume)
 		{
 			if (channel == null)
 			{
@@ -325,7 +325,7 @@ namespace ConfigStorage
 			KeyValuePair<bool, string> stream = ((LanguageCatalog)channelService).GetStreamUrl(channel.Name, channel.Reference);
 			if (stream.Key)
 			{
-				BuildStreamStatus(stream.Value, resume, channel.Name, channel.Reference);
+				PlayStream(stream.Value, resume, channel.Name, channel.Reference);
 				SetTimerEnabled(audioTrackTimer, true);
 			}
 		}
@@ -335,7 +335,7 @@ namespace ConfigStorage
 		/// place of the one playing.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void BuildStreamStatus(string url, bool resume, string name, string reference)
+		private void PlayStream(string url, bool resume, string name, string reference)
 		{
 			StopPlayer(StreamingProcess, configuration);
 			((Configuration)configuration).StreamUrl = url;

@@ -280,7 +280,7 @@ namespace ConfigStorage
             this.boxMenu.Text = "Box";
             this.boxMenu.DropDownItems.AddRange(new ToolStripItem[] { this.wakeUpMenuItem });
             this.wakeUpMenuItem.Text = "Wake up";
-            this.wakeUpMenuItem.Click += new System.EventHandler(this.HandleStandbyChanged);
+            this.wakeUpMenuItem.Click += new System.EventHandler(this.HandleWakeUpMenuClick);
             // 
             // playerStrip
             // 
@@ -294,14 +294,14 @@ namespace ConfigStorage
             this.commandBox.TextBox.MinimumSize = new Size(160, 0);
             this.commandBox.ToolTipText = "Player command";
             this.sendButton.Text = "Send";
-            this.sendButton.Click += new System.EventHandler(this.OnTitleParsed);
+            this.sendButton.Click += new System.EventHandler(this.OnSendClick);
             this.foldButton.Text = App.Resources.ResourceDecryptor.akp(1264);
-            this.foldButton.Click += new System.EventHandler(this.OnMuteToggled);
+            this.foldButton.Click += new System.EventHandler(this.OnFoldClick);
             this.payPalButton.DisplayStyle = ToolStripItemDisplayStyle.Image;
             this.payPalButton.Image = (Image)GetPayPalImage();
             this.payPalButton.ImageScaling = ToolStripItemImageScaling.None;
             this.payPalButton.ToolTipText = "Buy";
-            this.payPalButton.Click += new System.EventHandler(this.LaunchPlayer);
+            this.payPalButton.Click += new System.EventHandler(this.OpenPurchasePage);
             // 
             // boxStrip
             // 
@@ -310,15 +310,15 @@ namespace ConfigStorage
             this.channelKindBox.DropDownStyle = ComboBoxStyle.DropDownList;
             this.channelKindBox.Items.AddRange(new object[] { "TV", "Radio" });
             this.channelKindBox.SelectedIndex = 0;
-            this.channelKindBox.SelectedIndexChanged += new System.EventHandler(this.OnZoomChanged);
+            this.channelKindBox.SelectedIndexChanged += new System.EventHandler(this.OnChannelKindChanged);
             this.zapButton.Text = "Zap";
-            this.zapButton.Click += new System.EventHandler(this.OnVolumeDownClick);
+            this.zapButton.Click += new System.EventHandler(this.OnZapClick);
             this.boxRecordButton.Text = "Record on box";
             this.boxRecordButton.Click += new System.EventHandler(this.OnRecordClick);
             this.refreshButton.Text = "Refresh";
-            this.refreshButton.Click += new System.EventHandler(this.OnPauseClick);
+            this.refreshButton.Click += new System.EventHandler(this.OnRefreshClick);
             this.clearButton.Text = "Clear";
-            this.clearButton.Click += new System.EventHandler(this.OnStopClick);
+            this.clearButton.Click += new System.EventHandler(this.OnClearClick);
             this.restartButton.Text = "Restart GUI";
             this.restartButton.Click += new System.EventHandler(this.HandleRestartClick);
             this.rebootButton.Text = "Reboot";
@@ -326,7 +326,7 @@ namespace ConfigStorage
             this.standbyButton.Text = "Standby";
             this.standbyButton.Click += new System.EventHandler(this.HandleStandbyClick);
             this.wakeUpButton.Text = "Wake up";
-            this.wakeUpButton.Click += new System.EventHandler(this.HandleStandbyRequest);
+            this.wakeUpButton.Click += new System.EventHandler(this.HandleWakeUpClick);
             // 
             // splitContainer
             // 
@@ -344,17 +344,17 @@ namespace ConfigStorage
             this.bouquetGrid.Dock = DockStyle.Left;
             SetControlName(this.bouquetGrid, "bouquetGrid");
             this.bouquetGrid.Width = 300;
-            this.bouquetGrid.CellClick += new DataGridViewCellEventHandler(this.OnChannelCellClick);
-            this.bouquetGrid.CellDoubleClick += new DataGridViewCellEventHandler(this.OnChannelCellDoubleClick);
-            this.bouquetGrid.CellToolTipTextNeeded += new DataGridViewCellToolTipTextNeededEventHandler(this.OnChannelToolTipNeeded);
+            this.bouquetGrid.CellClick += new DataGridViewCellEventHandler(this.OnBouquetCellClick);
+            this.bouquetGrid.CellDoubleClick += new DataGridViewCellEventHandler(this.OnBouquetCellDoubleClick);
+            this.bouquetGrid.CellToolTipTextNeeded += new DataGridViewCellToolTipTextNeededEventHandler(this.OnBouquetToolTipNeeded);
             // 
             // channelGrid
             // 
             this.InitializeGrid(this.channelGrid, this.channelNameColumn, this.channelReferenceColumn);
             this.channelGrid.Dock = DockStyle.Fill;
             SetControlName(this.channelGrid, "channelGrid");
-            this.channelGrid.CellClick += new DataGridViewCellEventHandler(this.OnSubtitleCellClick);
-            this.channelGrid.CellToolTipTextNeeded += new DataGridViewCellToolTipTextNeededEventHandler(this.OnSubtitleToolTipNeeded);
+            this.channelGrid.CellClick += new DataGridViewCellEventHandler(this.OnChannelCellClick);
+            this.channelGrid.CellToolTipTextNeeded += new DataGridViewCellToolTipTextNeededEventHandler(this.OnChannelToolTipNeeded);
             // 
             // fieldsPanel
             // 

@@ -210,11 +210,11 @@ namespace ConfigStorage
 			SetBackColor(blendMenuItem, OffColor());
 			SendToPlayer(ResourceDecryptor.akp(1260), null);
 		}
-		private void OnPauseClick(object sender, EventArgs e)
+		private void OnRefreshClick(object sender, EventArgs e)
 		{
-			RefreshEpgTimes();
+			ShowNowEvent();
 		}
-		private void OnStopClick(object sender, EventArgs e)
+		private void OnClearClick(object sender, EventArgs e)
 		{
 			ClearInfoFields();
 		}
@@ -224,10 +224,10 @@ namespace ConfigStorage
 		private void OnHelpClick(object sender, EventArgs e)
 		{
 		}
-		private void OnMuteToggled(object sender, EventArgs e)
+		private void OnFoldClick(object sender, EventArgs e)
 		{
-			// Flips the output box between two fixed values and inverts the toggle, so repeated
-			// clicks alternate between the two states.
+			// Flips the fold button between two fixed texts and folds the lists away or brings them
+			// back, so repeated clicks alternate between the two states.
 			if (TextEquals(GetItemText(foldButton), ResourceDecryptor.akp(1264)))
 			{
 				SetItemText(foldButton, ResourceDecryptor.akp(1268));
@@ -242,12 +242,12 @@ namespace ConfigStorage
 		{
 			// Values are applied before the background processes are shut down, and the final call
 			// runs last.
-			ApplyInfoValues();
+			ApplySettings();
 			StopPlayer(StreamingProcess, configuration);
 			StopProcess(RecordingProcess);
 			SaveSettings(true, configuration);
 		}
-		private void OnChannelCellClick(object sender, DataGridViewCellEventArgs e)
+		private void OnBouquetCellClick(object sender, DataGridViewCellEventArgs e)
 		{
 			if (!ResourceDecryptor.TryUnlockPayload(172))
 			{
@@ -278,11 +278,11 @@ namespace ConfigStorage
 			{
 				return;
 			}
-			BuildStreamStatus(stream.Value, false, name, reference);
-			RefreshEpgTimes();
+			PlayStream(stream.Value, false, name, reference);
+			ShowNowEvent();
 			SetTimerEnabled(audioTrackTimer, true);
 		}
-		private void OnZoomChanged(object sender, EventArgs e)
+		private void OnChannelKindChanged(object sender, EventArgs e)
 		{
 			// ChannelKind selects which handler gets the row; -1 is passed when there is no row.
 			if (ChannelKind != 0)
@@ -295,11 +295,11 @@ namespace ConfigStorage
 				ZapChannelRow(-1);
 			}
 		}
-		private void OnVolumeDownClick(object sender, EventArgs e)
+		private void OnZapClick(object sender, EventArgs e)
 		{
 			ZapBouquetRow(-1);
 		}
-		private void OnSubtitleCellClick(object sender, DataGridViewCellEventArgs e)
+		private void OnChannelCellClick(object sender, DataGridViewCellEventArgs e)
 		{
 			if (ChannelKind != 0)
 			{
@@ -311,11 +311,11 @@ namespace ConfigStorage
 				ZapChannelRow(GetRowIndex(e));
 			}
 		}
-		private void OnChannelCellDoubleClick(object sender, DataGridViewCellEventArgs e)
+		private void OnBouquetCellDoubleClick(object sender, DataGridViewCellEventArgs e)
 		{
 			ZapBouquetRow(GetRowIndex(e));
 		}
-		private void OnChannelToolTipNeeded(object sender, DataGridViewCellToolTipTextNeededEventArgs e)
+		private void OnBouquetToolTipNeeded(object sender, DataGridViewCellToolTipTextNeededEventArgs e)
 		{
 			// Row index -1 is the header row, which gets no tooltip.
 			if (GetRowIndex(e) != -1)
@@ -324,7 +324,7 @@ namespace ConfigStorage
 				SetToolTipText(e, Concat(ResourceDecryptor.akp(1276), GetName(item)));
 			}
 		}
-		private void OnSubtitleToolTipNeeded(object sender, DataGridViewCellToolTipTextNeededEventArgs e)
+		private void OnChannelToolTipNeeded(object sender, DataGridViewCellToolTipTextNeededEventArgs e)
 		{
 			if (GetRowIndex(e) != -1)
 			{
@@ -347,9 +347,9 @@ namespace ConfigStorage
 				RecordOnBox(track);
 			}
 		}
-		private void OnTitleParsed(object sender, EventArgs e)
+		private void OnSendClick(object sender, EventArgs e)
 		{
-			// The title is the text before the first marker and the description is everything
+			// The command is the text before the first marker and its argument is everything
 			// after the second marker. Without the first marker the whole text is the command, sent
 			// with no argument.
 			if (IndexOf(GetItemText(commandBox), ResourceDecryptor.akp(1284)) < 0)
@@ -357,9 +357,9 @@ namespace ConfigStorage
 				SendToPlayer(GetItemText(commandBox), null);
 				return;
 			}
-			string title = Substring(GetItemText(commandBox), 0, IndexOf(GetItemText(commandBox), ResourceDecryptor.akp(1284)));
-			string desc = Substring(GetItemText(commandBox), IndexOf(GetItemText(commandBox), ResourceDecryptor.akp(1288)) + 1, GetLength(GetItemText(commandBox)) - (IndexOf(GetItemText(commandBox), ResourceDecryptor.akp(1292)) + 1));
-			SendToPlayer(title, new object[] { desc });
+			string command = Substring(GetItemText(commandBox), 0, IndexOf(GetItemText(commandBox), ResourceDecryptor.akp(1284)));
+			string argument = Substring(GetItemText(commandBox), IndexOf(GetItemText(commandBox), ResourceDecryptor.akp(1288)) + 1, GetLength(GetItemText(commandBox)) - (IndexOf(GetItemText(commandBox), ResourceDecryptor.akp(1292)) + 1));
+			SendToPlayer(command, new object[] { argument });
 		}
 		private void OnMainFormLoad(object sender, EventArgs e)
 		{
@@ -372,7 +372,7 @@ namespace ConfigStorage
 		private void OnConnectClick(object sender, EventArgs e)
 		{
 			// The settings are read back from the file, which also sets the player path.
-			ApplyInfoValues();
+			ApplySettings();
 			SaveSettings(true, configuration);
 			DreamboxPlayer.Configuration loaded;
 			new ConfigStore().LoadConfiguration(out loaded);

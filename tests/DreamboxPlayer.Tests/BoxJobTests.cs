@@ -87,14 +87,14 @@ namespace DreamboxPlayer.Tests
             DataGridView channels = Grid(form, "channelGrid");
             Assert.Equal(new[] { "Favourites", "News" }, bouquets.Rows.Cast<DataGridViewRow>().Select(r => ((ChannelItem)r.DataBoundItem).Name));
             bouquets.CurrentCell = bouquets.Rows[0].Cells[0];
-            Call(form, "OnChannelCellClick", bouquets, new DataGridViewCellEventArgs(0, 0));
+            Call(form, "OnBouquetCellClick", bouquets, new DataGridViewCellEventArgs(0, 0));
             Assert.Equal("Das Erste HD", Row(bouquets, 0).Name);
 
             Get<ToolStripComboBox>(form, "channelKindBox").SelectedIndex = 1;
             Assert.Equal("Radio", Row(channels, 0).Name);
-            Call(form, "OnSubtitleCellClick", channels, new DataGridViewCellEventArgs(0, 0));
+            Call(form, "OnChannelCellClick", channels, new DataGridViewCellEventArgs(0, 0));
             Assert.Equal("Bayern 3", Row(channels, 0).Name);
-            Call(form, "OnSubtitleCellClick", channels, new DataGridViewCellEventArgs(0, 1));
+            Call(form, "OnChannelCellClick", channels, new DataGridViewCellEventArgs(0, 1));
             Assert.Contains("GET /web/zap?sRef=" + Row(channels, 1).Reference, box.Requests);
             Close(form);
         }
@@ -105,9 +105,9 @@ namespace DreamboxPlayer.Tests
             MainForm form = Form(box);
             DataGridView bouquets = Grid(form, "bouquetGrid");
             bouquets.DataSource = new List<ChannelItem> { new ChannelItem("arte HD", "1:0:1:2B7A:44D:1:C00000:0:0:0:"), new ChannelItem("WDR", "1:0:1:6D6C:44D:1:C00000:0:0:0:") };
-            Call(form, "OnChannelCellDoubleClick", bouquets, new DataGridViewCellEventArgs(0, 1));
+            Call(form, "OnBouquetCellDoubleClick", bouquets, new DataGridViewCellEventArgs(0, 1));
             bouquets.CurrentCell = bouquets.Rows[0].Cells[0];
-            Call(form, "OnVolumeDownClick", null, EventArgs.Empty);
+            Call(form, "OnZapClick", null, EventArgs.Empty);
             Assert.Equal(new[] { "GET /web/zap?sRef=1:0:1:6D6C:44D:1:C00000:0:0:0:", "GET /web/zap?sRef=1:0:1:2B7A:44D:1:C00000:0:0:0:" },
                 box.Requests.Where(r => r.Contains("/web/zap")));
             Close(form);
@@ -127,7 +127,7 @@ namespace DreamboxPlayer.Tests
             Call(form, "HandleRebootClick", null, EventArgs.Empty);
             Call(form, "HandleStandbyClick", null, EventArgs.Empty);
             Assert.Equal(MainForm.OnColor(), Get<ToolStripButton>(form, "standbyButton").BackColor);
-            Call(form, "HandleStandbyRequest", null, EventArgs.Empty);
+            Call(form, "HandleWakeUpClick", null, EventArgs.Empty);
             Assert.Equal(MainForm.OffColor(), Get<ToolStripButton>(form, "standbyButton").BackColor);
             Assert.Equal(new[] { "3", "2", "5", "4" }, box.Requests.Where(r => r.Contains("powerstate")).Select(r => r.Substring(r.Length - 1)));
             Close(form);
@@ -153,11 +153,11 @@ namespace DreamboxPlayer.Tests
         {
             MainForm form = Form(box);
             Set(form, "PlayingChannel", new ChannelItem("arte HD", "1:0:1:2B7A:44D:1:C00000:0:0:0:"));
-            Call(form, "OnPauseClick", null, EventArgs.Empty);
+            Call(form, "OnRefreshClick", null, EventArgs.Empty);
             Assert.Equal("Now on arte HD", Get<TextBox>(form, "titleBox").Text);
             Assert.Matches(@"^\d\d:00 - \d\d:00$", Get<TextBox>(form, "timeBox").Text);
             Assert.Equal("The programme of arte HD at this hour", Get<TextBox>(form, "descriptionBox").Text);
-            Call(form, "OnStopClick", null, EventArgs.Empty);
+            Call(form, "OnClearClick", null, EventArgs.Empty);
             Assert.Equal(string.Empty, Get<TextBox>(form, "titleBox").Text + Get<TextBox>(form, "timeBox").Text + Get<TextBox>(form, "descriptionBox").Text);
             Close(form);
         }

@@ -95,7 +95,7 @@ namespace DreamboxPlayer.Tests
             Environment.SetEnvironmentVariable("PATH", Path.Combine(Box.Root, "stubs") + ":" + path);
             Environment.SetEnvironmentVariable("BROWSER_LOG", log);
             ConfigStorage.MainForm form = new ConfigStorage.MainForm();
-            Call(form, "LaunchPlayer", null, EventArgs.Empty);
+            Call(form, "OpenPurchasePage", null, EventArgs.Empty);
             System.Threading.Thread.Sleep(500);
             Environment.SetEnvironmentVariable("PATH", path);
             string hardwareId = form.BuildLaunchArguments();

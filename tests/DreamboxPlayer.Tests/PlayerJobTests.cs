@@ -47,9 +47,9 @@ namespace DreamboxPlayer.Tests
             MainForm form = Form(box);
             DataGridView bouquets = Grid(form, "bouquetGrid");
             bouquets.CurrentCell = bouquets.Rows[0].Cells[0];
-            Call(form, "OnChannelCellClick", bouquets, new DataGridViewCellEventArgs(0, 0));
+            Call(form, "OnBouquetCellClick", bouquets, new DataGridViewCellEventArgs(0, 0));
             bouquets.CurrentCell = bouquets.Rows[row].Cells[0];
-            Call(form, "OnChannelCellClick", bouquets, new DataGridViewCellEventArgs(0, row));
+            Call(form, "OnBouquetCellClick", bouquets, new DataGridViewCellEventArgs(0, row));
             return form;
         }
 
@@ -136,10 +136,10 @@ namespace DreamboxPlayer.Tests
         {
             MainForm form = Playing(0);
             Get<ToolStripTextBox>(form, "commandBox").Text = "volume" + ResourceDecryptor.akp(1284) + "256";
-            Call(form, "OnTitleParsed", null, EventArgs.Empty);
+            Call(form, "OnSendClick", null, EventArgs.Empty);
             Assert.Contains(PlayerLog(), l => l.StartsWith("player: command volume "));
             Get<ToolStripTextBox>(form, "commandBox").Text = "pause";
-            Call(form, "OnTitleParsed", null, EventArgs.Empty);
+            Call(form, "OnSendClick", null, EventArgs.Empty);
             Assert.Contains("player: command pause", PlayerLog());
             Close(form);
         }
@@ -167,10 +167,10 @@ namespace DreamboxPlayer.Tests
         public void TheFoldButtonHidesTheListsAndBringsThemBack()
         {
             MainForm form = Form(box);
-            Call(form, "OnMuteToggled", null, EventArgs.Empty);
+            Call(form, "OnFoldClick", null, EventArgs.Empty);
             Assert.True(Get<SplitContainer>(form, "splitContainer").Panel1Collapsed);
             Assert.Equal(ResourceDecryptor.akp(1268), Get<ToolStripButton>(form, "foldButton").Text);
-            Call(form, "OnMuteToggled", null, EventArgs.Empty);
+            Call(form, "OnFoldClick", null, EventArgs.Empty);
             Assert.False(Get<SplitContainer>(form, "splitContainer").Panel1Collapsed);
             Assert.Equal(ResourceDecryptor.akp(1264), Get<ToolStripButton>(form, "foldButton").Text);
             Close(form);
@@ -182,7 +182,7 @@ namespace DreamboxPlayer.Tests
             MainForm form = Playing(1);
             Process before = Get<Process>(form, "StreamingProcess");
             Call(form, "HandleStandbyClick", null, EventArgs.Empty);
-            Call(form, "HandleStandbyChanged", null, EventArgs.Empty);
+            Call(form, "HandleWakeUpMenuClick", null, EventArgs.Empty);
             Assert.True(before.HasExited);
             Assert.Equal("arte HD", Call(form, "AskPlayer", ResourceDecryptor.akp(1184), null));
             Assert.Contains("GET /web/powerstate?newstate=4", box.Requests);
