@@ -29,7 +29,7 @@ namespace ConfigStorage
 				// The session is built before the dialog result is checked, so one is constructed
 				// even when the dialog is cancelled. Its track number is the counter plus one,
 				// e.g. 3 becomes 4.
-				RecordingSession session = new RecordingSession((Configuration)configuration, GetFileName(recordingDialog), GetSelectedIndex(audioTrackBox) + 1);
+				RecordingSession session = new RecordingSession(configuration, GetFileName(recordingDialog), GetSelectedIndex(audioTrackBox) + 1);
 				// Any result other than OK stops the current recording process and resets the
 				// indicator.
 				if (result != DialogResult.OK)
@@ -47,7 +47,7 @@ namespace ConfigStorage
 			{
 				// This session is created and never kept. It uses an empty name and the selected
 				// audio track rather than the counter.
-				new RecordingSession((Configuration)configuration, string.Empty, SelectedAudioTrack);
+				new RecordingSession(configuration, string.Empty, SelectedAudioTrack);
 				StopProcess(RecordingProcess);
 				SetItemText(recordToggleButton, ResourceDecryptor.akp(1308));
 				SetBackColor(recordToggleButton, OffColor());
@@ -70,7 +70,7 @@ namespace ConfigStorage
 			}
 			// Each click replaces channelService with a new instance built from the selected list
 			// kind.
-			channelService = new LanguageCatalog((Configuration)configuration, ChannelKind);
+			channelService = new LanguageCatalog(configuration, ChannelKind);
 			SetPowerState(channelService, PowerAction.Restart);
 			SetTimerEnabled(powerTimer, true);
 			SetFormEnabled(this, false);
@@ -88,7 +88,7 @@ namespace ConfigStorage
 			{
 				SetBackColor(rebootButton, OffColor());
 			}
-			channelService = new LanguageCatalog((Configuration)configuration, ChannelKind);
+			channelService = new LanguageCatalog(configuration, ChannelKind);
 			SetPowerState(channelService, PowerAction.Reboot);
 			SetTimerEnabled(powerTimer, true);
 			SetFormEnabled(this, false);
@@ -97,7 +97,7 @@ namespace ConfigStorage
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void HandleStandbyClick(object sender, EventArgs e)
 		{
-			channelService = new LanguageCatalog((Configuration)configuration, ChannelKind);
+			channelService = new LanguageCatalog(configuration, ChannelKind);
 			SetPowerState(channelService, PowerAction.Standby);
 			// The standby command is sent on every click, but the flag and indicator change only
 			// on the first.
@@ -119,7 +119,7 @@ namespace ConfigStorage
 		{
 			// The wake-up command is sent before the channel plays again. The flag is cleared only if standby
 			// was set.
-			channelService = new LanguageCatalog((Configuration)configuration, ChannelKind);
+			channelService = new LanguageCatalog(configuration, ChannelKind);
 			SetPowerState(channelService, PowerAction.Wakeup);
 			PlayChannel(PlayingChannel, true);
 			if (PowerStateStandby)
@@ -197,30 +197,28 @@ namespace ConfigStorage
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void LoadLists()
 		{
-			SetDataSource(bouquetGrid, new LanguageCatalog((Configuration)configuration, 0).GetServices(string.Empty).Value);
-			SetDataSource(channelGrid, ((LanguageCatalog)channelService).GetServices(string.Empty).Value);
+			SetDataSource(bouquetGrid, new LanguageCatalog(configuration, 0).GetServices(string.Empty).Value);
+			SetDataSource(channelGrid, channelService.GetServices(string.Empty).Value);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void ShowSettings()
 		{
-			Configuration settings = (Configuration)configuration;
-			SetControlText(addressBox, settings.Address);
-			SetControlText(usernameBox, settings.Username);
-			SetControlText(passwordBox, settings.Password);
-			SetControlText(streamUsernameBox, settings.StreamUsername);
-			SetControlText(streamPasswordBox, settings.StreamPassword);
+			SetControlText(addressBox, configuration.Address);
+			SetControlText(usernameBox, configuration.Username);
+			SetControlText(passwordBox, configuration.Password);
+			SetControlText(streamUsernameBox, configuration.StreamUsername);
+			SetControlText(streamPasswordBox, configuration.StreamPassword);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void ApplySettings()
 		{
-			Configuration settings = (Configuration)configuration;
-			settings.Address = GetControlText(addressBox);
-			settings.Username = GetControlText(usernameBox);
-			settings.Password = GetControlText(passwordBox);
-			settings.StreamUsername = GetControlText(streamUsernameBox);
-			settings.StreamPassword = GetControlText(streamPasswordBox);
+			configuration.Address = GetControlText(addressBox);
+			configuration.Username = GetControlText(usernameBox);
+			configuration.Password = GetControlText(passwordBox);
+			configuration.StreamUsername = GetControlText(streamUsernameBox);
+			configuration.StreamPassword = GetControlText(streamPasswordBox);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -230,7 +228,7 @@ namespace ConfigStorage
 			{
 				return;
 			}
-			string[] now = ((LanguageCatalog)channelService).GetNowEvent(PlayingChannel.Reference);
+			string[] now = channelService.GetNowEvent(PlayingChannel.Reference);
 			if (now == null)
 			{
 				return;
@@ -283,7 +281,7 @@ namespace ConfigStorage
 			ChannelItem item = RowItem(grid, row);
 			if (item != null)
 			{
-				((LanguageCatalog)channelService).Zap(item.Reference);
+				channelService.Zap(item.Reference);
 			}
 		}
 
@@ -296,19 +294,19 @@ namespace ConfigStorage
 		{
 			if (row < 0)
 			{
-				channelService = new LanguageCatalog((Configuration)configuration, ChannelKind);
-				SetDataSource(channelGrid, ((LanguageCatalog)channelService).GetServices(string.Empty).Value);
+				channelService = new LanguageCatalog(configuration, ChannelKind);
+				SetDataSource(channelGrid, channelService.GetServices(string.Empty).Value);
 				return;
 			}
 			ChannelItem item = RowItem(channelGrid, row);
-			KeyValuePair<bool, List<ChannelItem>> services = ((LanguageCatalog)channelService).GetServices(item.Reference);
+			KeyValuePair<bool, List<ChannelItem>> services = channelService.GetServices(item.Reference);
 			if (services.Key)
 			{
 				SetDataSource(channelGrid, services.Value);
 			}
 			else if (services.Value == null)
 			{
-				((LanguageCatalog)channelService).Zap(item.Reference);
+				channelService.Zap(item.Reference);
 			}
 		}
 
@@ -322,7 +320,7 @@ namespace ConfigStorage
 			{
 				return;
 			}
-			KeyValuePair<bool, string> stream = ((LanguageCatalog)channelService).GetStreamUrl(channel.Name, channel.Reference);
+			KeyValuePair<bool, string> stream = channelService.GetStreamUrl(channel.Name, channel.Reference);
 			if (stream.Key)
 			{
 				PlayStream(stream.Value, resume, channel.Name, channel.Reference);
@@ -338,7 +336,7 @@ namespace ConfigStorage
 		private void PlayStream(string url, bool resume, string name, string reference)
 		{
 			StopPlayer(StreamingProcess, configuration);
-			((Configuration)configuration).StreamUrl = url;
+			configuration.StreamUrl = url;
 			ProcessStartInfo startInfo = new ProcessStartInfo(GetStreamVlcPath(configuration), "-I rc \"" + url + "\"");
 			startInfo.UseShellExecute = false;
 			startInfo.RedirectStandardInput = true;
@@ -363,9 +361,8 @@ namespace ConfigStorage
 		{
 			try
 			{
-				StreamWriter input = (StreamWriter)playerInput;
-				input.WriteLine(args == null ? command : command + " " + string.Join(" ", args));
-				input.Flush();
+				playerInput.WriteLine(args == null ? command : command + " " + string.Join(" ", args));
+				playerInput.Flush();
 				string reply = playerOutput.ReadLine();
 				int number;
 				if (reply == null || !int.TryParse(reply.Trim(), out number))
@@ -404,7 +401,7 @@ namespace ConfigStorage
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void RecordOnBox(object track)
 		{
-			((LanguageCatalog)channelService).RecordNow((TrackInfo)track);
+			channelService.RecordNow((TrackInfo)track);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -191,9 +191,9 @@ namespace ConfigStorage
 
         // The settings and the box client, the player's standard input (playerInput) and output,
         // and what is playing and recording.
-        private object configuration;
-        private object channelService;
-        private object playerInput;
+        private DreamboxPlayer.Configuration configuration;
+        private l.LanguageCatalog channelService;
+        private System.IO.StreamWriter playerInput;
         private System.IO.StreamReader playerOutput;
         private l.ChannelItem PlayingChannel;
         private int SelectedAudioTrack;

@@ -263,7 +263,7 @@ namespace ConfigStorage
 			// A true key means the selected entry is a bouquet and the grid is refilled with its
 			// channels. A false key with a list means nothing to play, and a false key with no
 			// list falls through to resolving a stream.
-			KeyValuePair<bool, List<ChannelItem>> channels = ((LanguageCatalog)channelService).GetServices(reference);
+			KeyValuePair<bool, List<ChannelItem>> channels = channelService.GetServices(reference);
 			if (channels.Key)
 			{
 				SetDataSource(bouquetGrid, channels.Value);
@@ -273,7 +273,7 @@ namespace ConfigStorage
 			{
 				return;
 			}
-			KeyValuePair<bool, string> stream = ((LanguageCatalog)channelService).GetStreamUrl(name, reference);
+			KeyValuePair<bool, string> stream = channelService.GetStreamUrl(name, reference);
 			if (!stream.Key)
 			{
 				return;
