@@ -43,7 +43,7 @@ namespace ConfigStorage
 				// sizes, or it will not reverse this.
 				SetKey(algorithm, DeriveKeyBytes(keyDerivation, GetKeySize(algorithm) / 8));
 				SetIV(algorithm, DeriveKeyBytes(keyDerivation, GetBlockSize(algorithm) / 8));
-				ICryptoTransform cryptoTransform = (ICryptoTransform)CreateEncryptor2(algorithm);
+				ICryptoTransform cryptoTransform = (ICryptoTransform)CreateEncryptor(algorithm);
 				MemoryStream memoryStream = new MemoryStream();
 				try
 				{
@@ -113,7 +113,7 @@ namespace ConfigStorage
 				// from one derivation instance.
 				SetKey(algorithm, DeriveKeyBytes(keyDerivation, GetKeySize(algorithm) / 8));
 				SetIV(algorithm, DeriveKeyBytes(keyDerivation, GetBlockSize(algorithm) / 8));
-				ICryptoTransform cryptoTransform = (ICryptoTransform)CreateDecryptor2(algorithm);
+				ICryptoTransform cryptoTransform = (ICryptoTransform)CreateDecryptor(algorithm);
 				// A non-Base64 value throws here. A wrong password or wrong salt usually
 				// throws while reading instead, with a padding error.
 				byte[] cipherBytes = (byte[])FromBase64String(cipherText);
@@ -229,12 +229,6 @@ namespace ConfigStorage
 		{
 			// Load and save both overwrite this value before using it.
 			configPath = ConcatStrings(GetFolderPath(Environment.SpecialFolder.ApplicationData), ResourceDecryptor.akp(780));
-			bjp(this);
-		}
-
-		// The constructor's hook, standing for the base-constructor call: nothing to do.
-		internal static void bjp(object instance)
-		{
 		}
 
 		[MethodImpl (MethodImplOptions.NoInlining)]
@@ -298,7 +292,7 @@ namespace ConfigStorage
 		}
 
 		[MethodImpl (MethodImplOptions.NoInlining)]
-		internal static object CreateEncryptor2(object algorithm)
+		internal static object CreateEncryptor(object algorithm)
 		{
 			return ((SymmetricAlgorithm)algorithm).CreateEncryptor();
 		}
@@ -334,7 +328,7 @@ namespace ConfigStorage
 		}
 
 		[MethodImpl (MethodImplOptions.NoInlining)]
-		internal static object CreateDecryptor2(object algorithm)
+		internal static object CreateDecryptor(object algorithm)
 		{
 			return ((SymmetricAlgorithm)algorithm).CreateDecryptor();
 		}

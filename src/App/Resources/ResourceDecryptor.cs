@@ -1,5 +1,5 @@
-// Stand-in for the program's hidden strings (../shared/design.md §1): it hands out a placeholder per
-// hidden string, "akp" and the id in five digits, and decodes nothing.
+// Stand-in for the program's hidden strings: it hands out a placeholder per hidden string, "akp"
+// and the id in five digits, and decodes nothing.
 using System.Collections.Generic;
 
 namespace App.Resources
