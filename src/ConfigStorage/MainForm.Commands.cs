@@ -173,7 +173,7 @@ namespace ConfigStorage
 			{
 				DisposeObject(components);
 			}
-			DisposeBase(this, disposing);
+			base.Dispose(disposing);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -402,12 +402,6 @@ namespace ConfigStorage
 		private void RecordOnBox(object track)
 		{
 			channelService.RecordNow((TrackInfo)track);
-		}
-
-		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void DisposeBase(object target, bool disposing)
-		{
-			base.Dispose(disposing);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

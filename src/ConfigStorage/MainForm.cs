@@ -30,12 +30,12 @@ namespace ConfigStorage
 				return;
 			}
 
-			int audioMode = 0;
-			// A failed read leaves audioMode at 0, which skips every branch that depends on mode
-			// 1.
+			int playing = 0;
+			// The player answers 1 once it plays. A failed read leaves playing at 0, which skips
+			// every branch that depends on it.
 			try
 			{
-				audioMode = (int)AskPlayer(ResourceDecryptor.akp(1188), null);
+				playing = (int)AskPlayer(ResourceDecryptor.akp(1188), null);
 			}
 			catch (Exception)
 			{
@@ -114,12 +114,12 @@ namespace ConfigStorage
 				{
 					SetSelectedIndex(audioTrackBox, 0);
 				}
-				if (GetItemCount(GetComboItems(audioTrackBox)) > 0 && audioMode == 1)
+				if (GetItemCount(GetComboItems(audioTrackBox)) > 0 && playing == 1)
 				{
 					SetTimerEnabled(audioTrackTimer, false);
 				}
 				int previousTrack = (int)AskPlayer(ResourceDecryptor.akp(1244), null);
-				if (audioMode == 1)
+				if (playing == 1)
 				{
 					MarkTrackList(true);
 				}
@@ -129,9 +129,9 @@ namespace ConfigStorage
 				{
 					ApplyAudioTrack();
 				}
-				// The track is reapplied only in mode 1 and only when the player's current track
+				// The track is reapplied only while playing and only when the player's current track
 				// differs from the selection, which avoids a redundant switch.
-				if (previousTrack == GetSelectedIndex(audioTrackBox) + 1 || audioMode != 1)
+				if (previousTrack == GetSelectedIndex(audioTrackBox) + 1 || playing != 1)
 				{
 					return;
 				}
@@ -140,7 +140,7 @@ namespace ConfigStorage
 			else
 			{
 				LanguagesLoaded = true;
-				if (GetItemCount(GetComboItems(audioTrackBox)) >= 2 && audioMode == 1)
+				if (GetItemCount(GetComboItems(audioTrackBox)) >= 2 && playing == 1)
 				{
 					MarkTrackList(false);
 				}
@@ -150,11 +150,11 @@ namespace ConfigStorage
 				{
 					ApplyAudioTrack();
 				}
-				if (previousTrack != GetSelectedIndex(audioTrackBox) + 1 && audioMode == 1)
+				if (previousTrack != GetSelectedIndex(audioTrackBox) + 1 && playing == 1)
 				{
 					ApplyAudioTrack();
 				}
-				if (GetItemCount(GetComboItems(audioTrackBox)) > 0 && audioMode == 1)
+				if (GetItemCount(GetComboItems(audioTrackBox)) > 0 && playing == 1)
 				{
 					SetTimerEnabled(audioTrackTimer, false);
 				}
