@@ -120,12 +120,6 @@ namespace ConfigStorage
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void ResumeControlLayout(object target, bool value)
-        {
-            ((Control)target).ResumeLayout(value);
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void EndComponentInit(object target)
         {
             ((ISupportInitialize)target).EndInit();
@@ -425,7 +419,7 @@ namespace ConfigStorage
             ResumeLayoutOnControl(this.splitContainer.Panel1, false);
             ResumeLayoutOnControl(this.splitContainer.Panel2, false);
             ResumeLayoutOnControl(this.splitContainer, false);
-            ResumeControlLayout(this, false);
+            ResumeLayoutOnControl(this, false);
             PerformControlLayout(this);
         }
 
