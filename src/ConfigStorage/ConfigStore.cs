@@ -185,13 +185,13 @@ namespace ConfigStorage
 			{
 				// Any failure ends the whole block silently. The fields after the failing one keep
 				// whatever was loaded, and the player path is not set.
-				SetUsername(configuration, DecryptValue(GetUsername(configuration), ResourceDecryptor.akp(736)));
-				SetPassword(configuration, DecryptValue(GetPassword(configuration), ResourceDecryptor.akp(740)));
-				SetStreamUsername(configuration, DecryptValue(GetStreamUsername(configuration), ResourceDecryptor.akp(744)));
-				SetStreamPassword(configuration, DecryptValue(GetStreamPassword(configuration), ResourceDecryptor.akp(748)));
+				SetUsername(configuration, DecryptText(GetUsername(configuration), ResourceDecryptor.akp(736)));
+				SetPassword(configuration, DecryptText(GetPassword(configuration), ResourceDecryptor.akp(740)));
+				SetStreamUsername(configuration, DecryptText(GetStreamUsername(configuration), ResourceDecryptor.akp(744)));
+				SetStreamPassword(configuration, DecryptText(GetStreamPassword(configuration), ResourceDecryptor.akp(748)));
 				// The player path is rebuilt from the program folder on every load, so any saved
 				// value is never used.
-				SetStreamVlcPath(configuration, ConcatStrings(GetExecutingDirectoryPath(), ResourceDecryptor.akp(752)));
+				SetStreamVlcPath(configuration, ConcatStrings(GetExecutingDirectory(), ResourceDecryptor.akp(752)));
 			}
 			catch (Exception)
 			{
@@ -212,10 +212,10 @@ namespace ConfigStorage
 			{
 				// If one encryption throws, that field and the ones after it are written as they
 				// were.
-				SetUsername(configuration, EncryptValue(GetUsername(configuration), ResourceDecryptor.akp(760)));
-				SetPassword(configuration, EncryptValue(GetPassword(configuration), ResourceDecryptor.akp(764)));
-				SetStreamUsername(configuration, EncryptValue(GetStreamUsername(configuration), ResourceDecryptor.akp(768)));
-				SetStreamPassword(configuration, EncryptValue(GetStreamPassword(configuration), ResourceDecryptor.akp(772)));
+				SetUsername(configuration, EncryptText(GetUsername(configuration), ResourceDecryptor.akp(760)));
+				SetPassword(configuration, EncryptText(GetPassword(configuration), ResourceDecryptor.akp(764)));
+				SetStreamUsername(configuration, EncryptText(GetStreamUsername(configuration), ResourceDecryptor.akp(768)));
+				SetStreamPassword(configuration, EncryptText(GetStreamPassword(configuration), ResourceDecryptor.akp(772)));
 			}
 			catch (Exception)
 			{
@@ -370,12 +370,6 @@ namespace ConfigStorage
 		}
 
 		[MethodImpl (MethodImplOptions.NoInlining)]
-		internal static object DecryptValue(object cipherText, object password)
-		{
-			return DecryptText(cipherText, password);
-		}
-
-		[MethodImpl (MethodImplOptions.NoInlining)]
 		internal static void SetUsername(object configuration, object value)
 		{
 			((DreamboxPlayer.Configuration)configuration).Username = (string)value;
@@ -418,21 +412,9 @@ namespace ConfigStorage
 		}
 
 		[MethodImpl (MethodImplOptions.NoInlining)]
-		internal static object GetExecutingDirectoryPath()
-		{
-			return GetExecutingDirectory();
-		}
-
-		[MethodImpl (MethodImplOptions.NoInlining)]
 		internal static void SetStreamVlcPath(object configuration, object value)
 		{
 			((DreamboxPlayer.Configuration)configuration).StreamVLCPath = (string)value;
-		}
-
-		[MethodImpl (MethodImplOptions.NoInlining)]
-		internal static object EncryptValue(object plainText, object password)
-		{
-			return EncryptText(plainText, password);
 		}
 
 		[MethodImpl (MethodImplOptions.NoInlining)]
