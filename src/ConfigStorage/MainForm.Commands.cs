@@ -153,9 +153,9 @@ namespace ConfigStorage
 					ShowMessage(ex.Message);
 				}
 			}
-			catch (Exception ex2)
+			catch (Exception ex)
 			{
-				ShowMessage(ex2.Message);
+				ShowMessage(ex.Message);
 			}
 		}
 
@@ -180,10 +180,8 @@ namespace ConfigStorage
 		public MainForm()
 		{
 			InitializeComponent();
-			Configuration loaded;
-			new ConfigStore().LoadConfiguration(out loaded);
-			configuration = loaded;
-			channelService = new LanguageCatalog(loaded, ChannelKind);
+			new ConfigStore().LoadConfiguration(out configuration);
+			channelService = new LanguageCatalog(configuration, ChannelKind);
 		}
 
 		/// <summary>

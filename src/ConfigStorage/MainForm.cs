@@ -374,10 +374,8 @@ namespace ConfigStorage
 			// The settings are read back from the file, which also sets the player path.
 			ApplySettings();
 			SaveSettings(true, configuration);
-			DreamboxPlayer.Configuration loaded;
-			new ConfigStore().LoadConfiguration(out loaded);
-			configuration = loaded;
-			channelService = new LanguageCatalog(loaded, ChannelKind);
+			new ConfigStore().LoadConfiguration(out configuration);
+			channelService = new LanguageCatalog(configuration, ChannelKind);
 			LoadLists();
 		}
 		private void OnPowerTimerTick(object sender, EventArgs e)
