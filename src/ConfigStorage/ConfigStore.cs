@@ -166,11 +166,9 @@ namespace ConfigStorage
 		[MethodImpl (MethodImplOptions.NoInlining)]
 		public void LoadConfiguration(out DreamboxPlayer.Configuration configuration)
 		{
-			Assembly assembly = (Assembly)GetExecutingAssembly();
-			string text = (string)GetAssemblyLocation(assembly);
 			// The file location is fixed to the program folder, replacing the value the
 			// constructor set.
-			configPath = ConcatStrings(GetDirectoryName(text), ResourceDecryptor.akp(724));
+			configPath = ConcatStrings(GetExecutingDirectory(), ResourceDecryptor.akp(724));
 			// When no file exists, defaults are used, and their empty logins decrypt to empty
 			// texts.
 			if (FileExists(ConcatStrings(configPath, ResourceDecryptor.akp(728))))
@@ -201,11 +199,9 @@ namespace ConfigStorage
 		[MethodImpl (MethodImplOptions.NoInlining)]
 		public void SaveConfiguration(DreamboxPlayer.Configuration configuration)
 		{
-			Assembly assembly = (Assembly)GetExecutingAssembly();
-			string text = (string)GetAssemblyLocation(assembly);
 			// As on load, the file sits beside the program, not in the folder chosen in the
 			// constructor.
-			configPath = ConcatStrings(GetDirectoryName(text), ResourceDecryptor.akp(756));
+			configPath = ConcatStrings(GetExecutingDirectory(), ResourceDecryptor.akp(756));
 			// The logins are encrypted in a copy, so the caller's object keeps the plain logins.
 			configuration = (DreamboxPlayer.Configuration)CopyConfiguration(configuration);
 			try
