@@ -21,11 +21,7 @@ namespace ConfigStorage
 
        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
        public void LoadCache(out DreamboxPlayer.TranslateCache cache) {
-           string assemblyPath;
-
-           System.Reflection.Assembly thisAssembly = System.Reflection.Assembly.GetExecutingAssembly();
-           assemblyPath = thisAssembly.Location;
-           cacheBasePath = Path.GetDirectoryName(assemblyPath) + ResourceDecryptor.akp(900);
+           cacheBasePath = Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + ResourceDecryptor.akp(900);
 
            // A missing file yields an empty cache; a present but malformed file throws from
            // Deserialize rather than falling back.
@@ -38,11 +34,7 @@ namespace ConfigStorage
 
        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
        public void SaveCache(DreamboxPlayer.TranslateCache cache) {
-           string assemblyPath;
-
-           System.Reflection.Assembly thisAssembly = System.Reflection.Assembly.GetExecutingAssembly();
-           assemblyPath = thisAssembly.Location;
-           cacheBasePath = Path.GetDirectoryName(assemblyPath) + ResourceDecryptor.akp(912);
+           cacheBasePath = Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + ResourceDecryptor.akp(912);
 
            // The target folder is not created here, so writing fails if it does not already exist.
            DreamboxPlayer.TranslateCache.Serialize(cacheBasePath + ResourceDecryptor.akp(916), cache);
