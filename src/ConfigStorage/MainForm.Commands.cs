@@ -71,7 +71,7 @@ namespace ConfigStorage
 			// Each click replaces channelService with a new instance built from the selected list
 			// kind.
 			channelService = new LanguageCatalog(configuration, ChannelKind);
-			SetPowerState(channelService, PowerAction.Restart);
+			channelService.SetPowerState(PowerAction.Restart);
 			SetTimerEnabled(powerTimer, true);
 			SetFormEnabled(this, false);
 		}
@@ -89,7 +89,7 @@ namespace ConfigStorage
 				SetBackColor(rebootButton, OffColor());
 			}
 			channelService = new LanguageCatalog(configuration, ChannelKind);
-			SetPowerState(channelService, PowerAction.Reboot);
+			channelService.SetPowerState(PowerAction.Reboot);
 			SetTimerEnabled(powerTimer, true);
 			SetFormEnabled(this, false);
 		}
@@ -98,7 +98,7 @@ namespace ConfigStorage
 		private void HandleStandbyClick(object sender, EventArgs e)
 		{
 			channelService = new LanguageCatalog(configuration, ChannelKind);
-			SetPowerState(channelService, PowerAction.Standby);
+			channelService.SetPowerState(PowerAction.Standby);
 			// The standby command is sent on every click, but the flag and indicator change only
 			// on the first.
 			if (!PowerStateStandby)
@@ -120,7 +120,7 @@ namespace ConfigStorage
 			// The wake-up command is sent before the channel plays again. The flag is cleared only if standby
 			// was set.
 			channelService = new LanguageCatalog(configuration, ChannelKind);
-			SetPowerState(channelService, PowerAction.Wakeup);
+			channelService.SetPowerState(PowerAction.Wakeup);
 			PlayChannel(PlayingChannel, true);
 			if (PowerStateStandby)
 			{
@@ -335,7 +335,7 @@ namespace ConfigStorage
 		{
 			StopPlayer(StreamingProcess, configuration);
 			configuration.StreamUrl = url;
-			ProcessStartInfo startInfo = new ProcessStartInfo(GetStreamVlcPath(configuration), "-I rc \"" + url + "\"");
+			ProcessStartInfo startInfo = new ProcessStartInfo(configuration.StreamVLCPath, "-I rc \"" + url + "\"");
 			startInfo.UseShellExecute = false;
 			startInfo.RedirectStandardInput = true;
 			startInfo.RedirectStandardOutput = true;
@@ -565,18 +565,6 @@ namespace ConfigStorage
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void SetPowerState(object catalog, PowerAction action)
-		{
-			((LanguageCatalog)catalog).SetPowerState(action);
-		}
-
-		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static string Translate(object catalog, object text, object language)
-		{
-			return ((LanguageCatalog)catalog).Translate((string)text, (string)language);
-		}
-
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SaveSettings(bool save, object configuration)
 		{
 			if (save)
@@ -613,12 +601,6 @@ namespace ConfigStorage
 		internal static bool GetPanel1Collapsed(object target)
 		{
 			return ((SplitContainer)target).Panel1Collapsed;
-		}
-
-		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static string GetStreamVlcPath(object configuration)
-		{
-			return ((Configuration)configuration).StreamVLCPath;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

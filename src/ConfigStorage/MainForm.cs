@@ -101,7 +101,7 @@ namespace ConfigStorage
 						}
 						if (!IsNullOrEmpty(language) && TextDiffers(language, ResourceDecryptor.akp(1224)))
 						{
-							replacement = Translate(channelService, language, ResourceDecryptor.akp(1228));
+							replacement = channelService.Translate(language, ResourceDecryptor.akp(1228));
 							name = Replace(name, language, replacement);
 						}
 						AddItem(GetComboItems(audioTrackBox), IsNullOrEmpty(name) ? ResourceDecryptor.akp(1232) : name);
@@ -254,7 +254,7 @@ namespace ConfigStorage
 				return;
 			}
 			LanguagesLoaded = false;
-			if (!FileExists(GetStreamVlcPath(configuration)))
+			if (!FileExists(configuration.StreamVLCPath))
 			{
 				return;
 			}
@@ -290,7 +290,7 @@ namespace ConfigStorage
 				OpenRadioRow(-1);
 				return;
 			}
-			if (!FileExists(GetStreamVlcPath(configuration)))
+			if (!FileExists(configuration.StreamVLCPath))
 			{
 				ZapChannelRow(-1);
 			}
@@ -306,7 +306,7 @@ namespace ConfigStorage
 				OpenRadioRow(GetRowIndex(e));
 				return;
 			}
-			if (!FileExists(GetStreamVlcPath(configuration)))
+			if (!FileExists(configuration.StreamVLCPath))
 			{
 				ZapChannelRow(GetRowIndex(e));
 			}
